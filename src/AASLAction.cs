@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Browser;
 using System.Windows.Automation.Peers;
 using System.Windows.Automation.Provider;
-using System.Windows.Automation;
 using System.Collections.Generic;
 
 namespace Automation.SilverlightPlugin

@@ -1,15 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
-using System.Windows.Shapes;
 using System.Text;
 using System.Windows.Browser;
-using System.Windows.Media.Imaging;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows.Automation.Peers;
@@ -203,13 +198,13 @@ namespace Automation.SilverlightPlugin
                 // States is a comma-separated list, for example "Linked" or "ReadOnly". Each later
                 // state adds a comma only when something is already present.
                 if (Role == AAOABSLType.CheckBox.ToString()) states.Append(slCommon.GetCheckBoxStatus(common.GetPropertyValue(obj, "IsChecked")));
-                if (Role == AAOABSLType.HyperlinkButton.ToString())
+                if (Role == AAOABObjectType.Link.ToString())
                 {
                     if (states.Length > 0) states.Append(",");
                     states.Append("Linked");
                 }
 
-                if (Role == AAOABSLType.TextBox.ToString() || Role == AAOABSLType.RichTextBox.ToString())
+                if (Role == AAOABSLType.TextBox.ToString() || Role == AAOABObjectType.Document.ToString())
                 {
                     object isReadOnly = common.GetPropertyValue(obj, "IsReadOnly");
                     // A missing IsReadOnly property reads as null and adds no state.

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Automation.Abstraction;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 using System.Collections;
 

@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Text;
-using Automation.SilverlightPlugin.Utilities;
 
 namespace Automation.SilverlightPlugin
 {
@@ -44,7 +43,8 @@ namespace Automation.SilverlightPlugin
             connectArgs.RemoteEndPoint = _endPoint;
             connectArgs.Completed += new EventHandler<SocketAsyncEventArgs>(OnSocketConnectCompleted);
 
-            _socket.ConnectAsync(connectArgs);
+            // A connect that completes at once raises no Completed event, so it is handled here.
+            if (!_socket.ConnectAsync(connectArgs)) OnSocketConnectCompleted(_socket, connectArgs);
         }
 
         private void OnSocketConnectCompleted(object sender, SocketAsyncEventArgs e)
@@ -63,9 +63,7 @@ namespace Automation.SilverlightPlugin
             // the connect handler must be detached first or it would run on every receive.
             e.Completed += new EventHandler<SocketAsyncEventArgs>(OnSocketReceive);
 
-            // Start waiting for data to come back from service.
             Socket s = (Socket)e.UserToken;
-            s.ReceiveAsync(e);
 
             // Create SocketAsyncEventArgs context object for send 
             _sendEventArgs = new SocketAsyncEventArgs();
@@ -84,31 +82,41 @@ namespace Automation.SilverlightPlugin
                 // OnConnected is raised only when the socket really connected; the status text is
                 // not sent anywhere.
                 if (OnConnected != null) OnConnected();
+
+                // Start waiting for data to come back from service, once registered. A receive
+                // that completes at once raises no Completed event, so it is handled here.
+                if (!s.ReceiveAsync(e)) OnSocketReceive(s, e);
             }            
         }
 
         private void OnSocketReceive(object sender, SocketAsyncEventArgs e)
         {
-            StringReader reader = null;
-            try
+            // Each pass handles one completed receive; the loop goes on while the next receive also
+            // completes at once. A connection that the service closed ends it.
+            do
             {
-                // Each receive is decoded on its own, so a message split over two receives arrives
-                // as two strings, and a multi-byte character cut at the split is garbled.
-                string Message = Encoding.UTF8.GetString(e.Buffer, e.Offset, e.BytesTransferred);
-                if (OnMessageReceived != null) OnMessageReceived(Message);
-            }
-            catch (Exception)
-            { }
-            finally
-            {
-                if (reader != null)
-                    reader.Close();
-            }
+                if (e.SocketError != SocketError.Success || e.BytesTransferred == 0)
+                    return;
+                StringReader reader = null;
+                try
+                {
+                    // Each receive is decoded on its own, so a message split over two receives arrives
+                    // as two strings, and a multi-byte character cut at the split is garbled.
+                    string Message = Encoding.UTF8.GetString(e.Buffer, e.Offset, e.BytesTransferred);
+                    if (OnMessageReceived != null) OnMessageReceived(Message);
+                }
+                catch (Exception)
+                { }
+                finally
+                {
+                    if (reader != null)
+                        reader.Close();
+                }
 
-            // Listen for next packet.
-            Socket s2 = (Socket)e.UserToken;
-            // The next receive is always posted, even after a decoding error in the handler.
-            s2.ReceiveAsync(e);
+                // Listen for next packet. It is always posted, even after a decoding error in the
+                // handler.
+            }
+            while (!((Socket)e.UserToken).ReceiveAsync(e));
         }
        
         public void Send(string Message)

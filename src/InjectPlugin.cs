@@ -1,8 +1,6 @@
 using System;
 using System.Net;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using System.Windows;
 
 namespace Automation.SilverlightPlugin
@@ -51,7 +49,8 @@ namespace Automation.SilverlightPlugin
                                 // is set. That is the window in which a PING gets a reply.
                                 isWorking = true;
                                 ExecuteEngine = new AASLExecutorEngine(Message);
-                                ExecuteEngine.RootElement = new AASLCommon().GetRootObject() as FrameworkElement;
+                                // The search by location hit-tests under this root.
+                                _rootElement = ExecuteEngine.RootElement = new AASLCommon().GetRootObject() as FrameworkElement;
 
                                 ExecuteEngine.ExecuteServerRequest();
 

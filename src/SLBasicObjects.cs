@@ -7,7 +7,6 @@ using System.Windows.Automation.Peers;
 using System.Globalization;
 using System.Collections;
 using System.Windows.Controls.Primitives;
-using System.Windows.Automation;
 
 namespace Automation.SilverlightPlugin
 {
@@ -57,6 +56,29 @@ namespace Automation.SilverlightPlugin
             catch (Exception exp)
             {
                 Logger.WriteLine("SLBasicObjects", "SetText(object, string)", exp.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// To set text through the given text property
+        /// </summary>
+        /// <param name="objectToPlay">The control, or the selection of a RichTextBox</param>
+        /// <param name="pInfo">The text property to set</param>
+        /// <param name="text">The text to set.</param>
+        /// <returns>True,if success else false</returns>
+        public bool SetText(object objectToPlay, PropertyInfo pInfo, string text)
+        {
+            if (pInfo == null)
+                return false;
+
+            try
+            {
+                return _objAASLCommon.SetPropertyValue(objectToPlay, pInfo, text);
+            }
+            catch (Exception exp)
+            {
+                Logger.WriteLine("SLBasicObjects", "SetText(object, PropertyInfo, string)", exp.Message);
                 return false;
             }
         }
@@ -1132,9 +1154,9 @@ namespace Automation.SilverlightPlugin
                         {
                             if (IsReadOnly(itemObject))
                             {
-                                // A read-only or disabled tab with matching text is skipped
-                                // without advancing totalNoOfItems. A later match is then passed
-                                // with a position one lower than its real place.
+                                // A read-only or disabled tab with matching text is skipped, but
+                                // still counted, so a later match keeps its real place.
+                                totalNoOfItems++;
                                 continue;
                             }
                         }

@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Windows.Controls;
 using System.Windows;
 using System.Collections;
-using Automation.SilverlightPlugin.Utilities;
 
 namespace Automation.SilverlightPlugin
 {

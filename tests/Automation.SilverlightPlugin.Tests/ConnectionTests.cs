@@ -1,0 +1,36 @@
+using System.Threading;
+using System.Windows.Controls;
+using Xunit;
+
+namespace Automation.SilverlightPlugin.Tests
+{
+    public class ConnectionTests
+    {
+        [Fact]
+        public void RegistersThenAnswersEachCommandInOrderAndIgnoresClientIdAndIdlePing()
+        {
+            Canvas page = Page.Root();
+            TextBox text = Page.Place(page, new TextBox { Name = "txtName" }, 10, 10);
+
+            // The first command is on its way before the plug-in has asked for any data.
+            using (PluginSession session = PluginSession.Open(page, Command.Of("CREATE_AVATAR")))
+            {
+                Assert.Equal("Configuration:Service;SilverLight;", session.Next());
+                Assert.StartsWith("<PluginObjectTree>", session.Next());
+
+                session.Write("ClientID:7");
+                Thread.Sleep(100);
+                session.Write("PING");
+                Thread.Sleep(100);
+                session.Write(Command.Play("TextBox", "txtName", "1|1", "SetText", "Ada"));
+                Thread.Sleep(50);
+                session.Write(Command.Play("TextBox", "txtName", "1|1", "GetValue"));
+
+                Assert.True(Command.Result(session.Next()).Result);
+                Assert.Equal(new[] { "Ada" }, Command.Result(session.Next()).Values);
+                Assert.Null(session.Next(1));
+            }
+            Assert.Equal("Ada", text.Text);
+        }
+    }
+}
