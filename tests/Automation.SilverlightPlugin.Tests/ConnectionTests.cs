@@ -1,4 +1,3 @@
-using System.Threading;
 using System.Windows.Controls;
 using Xunit;
 
@@ -18,12 +17,9 @@ namespace Automation.SilverlightPlugin.Tests
                 Assert.Equal("Configuration:Service;SilverLight;", session.Next());
                 Assert.StartsWith("<PluginObjectTree>", session.Next());
 
-                session.Write("ClientID:7");
-                Thread.Sleep(100);
-                session.Write("PING");
-                Thread.Sleep(100);
-                session.Write(Command.Play("TextBox", "txtName", "1|1", "SetText", "Ada"));
-                Thread.Sleep(50);
+                session.Post("ClientID:7");
+                session.Post("PING");
+                session.Post(Command.Play("TextBox", "txtName", "1|1", "SetText", "Ada"));
                 session.Write(Command.Play("TextBox", "txtName", "1|1", "GetValue"));
 
                 Assert.True(Command.Result(session.Next()).Result);

@@ -68,6 +68,16 @@ namespace Automation.SilverlightPlugin.Tests
             _stream.Write(data, 0, data.Length);
         }
 
+        /// <summary>
+        /// Sends a message that gets no reply. Each receive is one message to the plug-in, so the
+        /// next one waits until this one has surely been taken on its own.
+        /// </summary>
+        public void Post(string message)
+        {
+            Write(message);
+            System.Threading.Thread.Sleep(250);
+        }
+
         public string Send(string command)
         {
             Write(command);
