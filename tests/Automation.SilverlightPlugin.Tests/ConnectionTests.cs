@@ -22,8 +22,8 @@ namespace Automation.SilverlightPlugin.Tests
                 session.Post(Command.Play("TextBox", "txtName", "1|1", "SetText", "Ada"));
                 session.Write(Command.Play("TextBox", "txtName", "1|1", "GetValue"));
 
-                Assert.True(Command.Result(session.Next()).Result);
-                Assert.Equal(new[] { "Ada" }, Command.Result(session.Next()).Values);
+                Assert.True(Command.Result(session.Reply()).Result);
+                Assert.Equal(new[] { "Ada" }, Command.Result(session.Reply()).Values);
                 Assert.Null(session.Next(1));
             }
             Assert.Equal("Ada", text.Text);

@@ -81,7 +81,15 @@ namespace Automation.SilverlightPlugin.Tests
         public string Send(string command)
         {
             Write(command);
-            return Next();
+            return Reply();
+        }
+
+        /// <summary>The next whole message, which must come.</summary>
+        public string Reply()
+        {
+            string reply = Next();
+            Assert.True(reply != null, "no reply came; received so far: [" + _received + "]");
+            return reply;
         }
 
         /// <summary>The next whole message from the plug-in, or null when none comes in time.</summary>
