@@ -164,7 +164,7 @@ namespace System.Windows.Controls
             base.InsertItem(index, item);
             Containers.Insert(index, null);
             // An item that is its own container joins the control at once, so its state goes through it.
-            if (Owner.IsItemItsOwnContainer(item)) Owner.ContainerAt(index);
+            if (Owner.IsOwnContainer(item)) Owner.ContainerAt(index);
         }
 
         protected override void RemoveItem(int index)
@@ -231,15 +231,17 @@ namespace System.Windows.Controls
             }
         }
 
-        internal virtual bool IsItemItsOwnContainer(object item) { return item is UIElement; }
+        protected virtual bool IsItemItsOwnContainerOverride(object item) { return item is UIElement; }
 
-        internal virtual FrameworkElement CreateContainer() { return new ContentControl(); }
+        protected virtual DependencyObject GetContainerForItemOverride() { return new ContentControl(); }
 
-        internal virtual void PrepareContainer(FrameworkElement container, object item)
+        protected virtual void PrepareContainerForItemOverride(DependencyObject element, object item)
         {
-            ContentControl content = container as ContentControl;
+            ContentControl content = element as ContentControl;
             if (content != null) content.Content = item;
         }
+
+        internal bool IsOwnContainer(object item) { return IsItemItsOwnContainerOverride(item); }
 
         internal UIElement ContainerAt(int index)
         {
@@ -247,13 +249,13 @@ namespace System.Windows.Controls
             if (container != null) return container;
             object item = Items[index];
             FrameworkElement element;
-            if (IsItemItsOwnContainer(item))
+            if (IsItemItsOwnContainerOverride(item))
                 element = (FrameworkElement)item;
             else
             {
-                element = CreateContainer();
+                element = (FrameworkElement)GetContainerForItemOverride();
                 element.Item = item;
-                PrepareContainer(element, item);
+                PrepareContainerForItemOverride(element, item);
             }
             element.ItemsOwner = this;
             if (element.Item == null) element.Item = item;
@@ -314,16 +316,16 @@ namespace System.Windows.Controls
         }
 
         internal override bool IsMultiple { get { return SelectionMode != SelectionMode.Single; } }
-        internal override bool IsItemItsOwnContainer(object item) { return item is ListBoxItem; }
-        internal override FrameworkElement CreateContainer() { return new ListBoxItem(); }
+        protected override bool IsItemItsOwnContainerOverride(object item) { return item is ListBoxItem; }
+        protected override DependencyObject GetContainerForItemOverride() { return new ListBoxItem(); }
     }
 
     public class ComboBox : Selector
     {
         public bool IsDropDownOpen { get; set; }
 
-        internal override bool IsItemItsOwnContainer(object item) { return item is ComboBoxItem; }
-        internal override FrameworkElement CreateContainer() { return new ComboBoxItem(); }
+        protected override bool IsItemItsOwnContainerOverride(object item) { return item is ComboBoxItem; }
+        protected override DependencyObject GetContainerForItemOverride() { return new ComboBoxItem(); }
     }
 
     public class TabItem : ContentControl
@@ -349,8 +351,8 @@ namespace System.Windows.Controls
 
     public class TabControl : Selector
     {
-        internal override bool IsItemItsOwnContainer(object item) { return item is TabItem; }
-        internal override FrameworkElement CreateContainer() { return new TabItem(); }
+        protected override bool IsItemItsOwnContainerOverride(object item) { return item is TabItem; }
+        protected override DependencyObject GetContainerForItemOverride() { return new TabItem(); }
     }
 
     public class TreeView : ItemsControl
@@ -359,9 +361,9 @@ namespace System.Windows.Controls
 
         public object SelectedItem { get { return SelectedContainer == null ? null : SelectedContainer.Item; } }
 
-        internal override bool IsItemItsOwnContainer(object item) { return item is TreeViewItem; }
-        internal override FrameworkElement CreateContainer() { return new TreeViewItem(); }
-        internal override void PrepareContainer(FrameworkElement container, object item) { ((TreeViewItem)container).Header = item; }
+        protected override bool IsItemItsOwnContainerOverride(object item) { return item is TreeViewItem; }
+        protected override DependencyObject GetContainerForItemOverride() { return new TreeViewItem(); }
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item) { ((TreeViewItem)element).Header = item; }
     }
 
     public class TreeViewItem : HeaderedItemsControl
@@ -385,9 +387,9 @@ namespace System.Windows.Controls
             }
         }
 
-        internal override bool IsItemItsOwnContainer(object item) { return item is TreeViewItem; }
-        internal override FrameworkElement CreateContainer() { return new TreeViewItem(); }
-        internal override void PrepareContainer(FrameworkElement container, object item) { ((TreeViewItem)container).Header = item; }
+        protected override bool IsItemItsOwnContainerOverride(object item) { return item is TreeViewItem; }
+        protected override DependencyObject GetContainerForItemOverride() { return new TreeViewItem(); }
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item) { ((TreeViewItem)element).Header = item; }
     }
 
     #endregion

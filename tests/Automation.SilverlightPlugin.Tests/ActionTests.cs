@@ -19,50 +19,6 @@ namespace Automation.SilverlightPlugin.Tests
 
     public class ActionTests
     {
-        /// <summary>Each control goes straight under the page root, so the n-th one added has the path 1|n.</summary>
-        private sealed class Bench : IDisposable
-        {
-            private readonly Canvas _page = Page.Root();
-            private readonly Dictionary<string, (string Role, string Path)> _controls = new Dictionary<string, (string, string)>();
-            private PluginSession _session;
-
-            public T Add<T>(string role, T control) where T : FrameworkElement
-            {
-                Page.Place(_page, control, 10, 10 + 30 * _controls.Count);
-                _controls[control.Name] = (role, "1|" + (_controls.Count + 1));
-                return control;
-            }
-
-            /// <summary>A control that is not on the page but elsewhere, at the given path.</summary>
-            public void Known(string role, FrameworkElement control, string path)
-            {
-                _controls[control.Name] = (role, path);
-            }
-
-            public (bool Result, string Error, List<string> Values) Play(string name, string action, string value1 = null, string value2 = null)
-            {
-                return Command.Result(Send(name, action, value1, value2));
-            }
-
-            /// <summary>The values of the reply, joined by "|".</summary>
-            public string Get(string name, string action, string value1 = null, string value2 = null)
-            {
-                return string.Join("|", Play(name, action, value1, value2).Values);
-            }
-
-            public string Send(string name, string action, string value1 = null, string value2 = null)
-            {
-                if (_session == null) _session = PluginSession.Start(_page);
-                var control = _controls[name];
-                return _session.Send(Command.Play(control.Role, name, control.Path, action, value1, value2));
-            }
-
-            public void Dispose()
-            {
-                if (_session != null) _session.Dispose();
-            }
-        }
-
         private static ListBoxItem Item(string name, string text)
         {
             return new ListBoxItem { Name = name, Content = text };
@@ -91,15 +47,10 @@ namespace Automation.SilverlightPlugin.Tests
                 Assert.Equal(new[] { "Hello world" }, bench.Play("rtbNotes", "GetValue").Values);
                 Assert.Equal(new[] { "Title" }, bench.Play("lblTitle", "GetValue").Values);
 
-                Assert.Equal((false, "ReadOnlyObject"), Truncate(bench.Play("txtLocked", "SetText", "x")));
-                Assert.Equal((false, "ReadOnlyObject"), Truncate(bench.Play("txtOff", "AppendText", "x")));
+                Assert.Equal((false, "ReadOnlyObject"), bench.Outcome("txtLocked", "SetText", "x"));
+                Assert.Equal((false, "ReadOnlyObject"), bench.Outcome("txtOff", "AppendText", "x"));
                 Assert.Equal(new[] { "fixed" }, bench.Play("txtLocked", "GetValue").Values);
             }
-        }
-
-        private static (bool, string) Truncate((bool Result, string Error, List<string> Values) result)
-        {
-            return (result.Result, result.Error);
         }
 
         [Fact]
@@ -329,7 +280,7 @@ namespace Automation.SilverlightPlugin.Tests
                 Assert.Equal("itemBeta", bench.Get("lstNames", "GetProperty", "ItemName"));
                 Assert.Equal("Beta", bench.Get("lstNames", "GetProperty", "Item Content"));
                 Assert.Equal("False", bench.Get("txtCity", "GetProperty", "IsEnabled"));
-                Assert.Equal((false, "None"), Truncate(bench.Play("txtCity", "GetProperty", "NoSuchProperty")));
+                Assert.Equal((false, "None"), bench.Outcome("txtCity", "GetProperty", "NoSuchProperty"));
                 Assert.Equal("lstNames|itemAlpha|itemBeta", bench.Get("lstNames", "GetChildrenName"));
                 Assert.Equal("Alpha|Beta", bench.Get("lstNames", "GetChildrenValue"));
 
@@ -355,7 +306,7 @@ namespace Automation.SilverlightPlugin.Tests
                 Assert.Equal(2, tabs.SelectedIndex);
                 Assert.Equal("Linked", bench.Get("lnkHome", "GetProperty", "States"));
                 Assert.Equal("ReadOnly", bench.Get("rtbLocked", "GetProperty", "States"));
-                Assert.Equal((false, "ReadOnlyObject"), Truncate(bench.Play("rtbLocked", "AppendText", "x")));
+                Assert.Equal((false, "ReadOnlyObject"), bench.Outcome("rtbLocked", "AppendText", "x"));
             }
         }
     }

@@ -141,6 +141,58 @@ namespace Automation.SilverlightPlugin.Tests
         }
     }
 
+    /// <summary>Each control goes straight under the page root, so the n-th one added has the path 1|n.</summary>
+    internal sealed class Bench : IDisposable
+    {
+        private readonly Canvas _page = Page.Root();
+        private readonly Dictionary<string, (string Role, string Path)> _controls = new Dictionary<string, (string, string)>();
+        private PluginSession _session;
+
+        public T Add<T>(string role, T control) where T : FrameworkElement
+        {
+            Page.Place(_page, control, 10, 10 + 30 * _controls.Count);
+            _controls[control.Name] = (role, "1|" + (_controls.Count + 1));
+            return control;
+        }
+
+        /// <summary>A control that is not on the page but elsewhere, at the given path.</summary>
+        public void Known(string role, FrameworkElement control, string path)
+        {
+            _controls[control.Name] = (role, path);
+        }
+
+        public (bool Result, string Error, List<string> Values) Play(string name, string action, string value1 = null, string value2 = null)
+        {
+            return Command.Result(Send(name, action, value1, value2));
+        }
+
+        /// <summary>The values of the reply, joined by "|".</summary>
+        public string Get(string name, string action, string value1 = null, string value2 = null)
+        {
+            return string.Join("|", Play(name, action, value1, value2).Values);
+        }
+
+        /// <summary>Result and Error of the reply.</summary>
+        public (bool, string) Outcome(string name, string action, string value1 = null)
+        {
+            var reply = Play(name, action, value1);
+            return (reply.Result, reply.Error);
+        }
+
+        public string Send(string name, string action, string value1 = null, string value2 = null)
+        {
+            if (_session == null) _session = PluginSession.Start(_page);
+            var control = _controls[name];
+            return _session.Send(Command.Play(control.Role, name, control.Path, action, value1, value2));
+        }
+
+        public void Dispose()
+        {
+            if (_session != null) _session.Dispose();
+        }
+    }
+
+
     internal static class Page
     {
         public static T Place<T>(Panel parent, T element, double left, double top, double width = 100, double height = 20) where T : FrameworkElement
