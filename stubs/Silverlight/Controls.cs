@@ -84,9 +84,7 @@ namespace System.Windows.Controls
 
     public class Canvas : Panel
     {
-        public static double GetLeft(UIElement element) { return element.Left; }
         public static void SetLeft(UIElement element, double length) { element.Left = length; }
-        public static double GetTop(UIElement element) { return element.Top; }
         public static void SetTop(UIElement element, double length) { element.Top = length; }
     }
 

@@ -75,7 +75,7 @@ namespace Automation.SilverlightPlugin.Tests
         public void Post(string message)
         {
             Write(message);
-            System.Threading.Thread.Sleep(250);
+            System.Threading.Thread.Sleep(1000);
         }
 
         public string Send(string command)
