@@ -2,6 +2,7 @@
 using System;
 using System.Threading;
 using System.Windows;
+using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Automation.SilverlightPlugin;
@@ -43,6 +44,11 @@ namespace Example
                 new Person { Name = "Grace", Age = 85, Active = true },
             };
             Place(page, grid, 20, 140);
+
+            // The plug-in's <object> element sits in the browser page's body, past its margin.
+            ScriptObject plugin = HtmlPage.Document.GetElementsByTagName("object")[0];
+            plugin.SetProperty("offsetLeft", 8);
+            plugin.SetProperty("offsetTop", 8);
 
             new Application().RootVisual = page;
             InjectPlugin.InitializeClientSocket();
