@@ -238,6 +238,10 @@ namespace Automation.SilverlightPlugin.Tests
                 Assert.False(picker.IsDropDownOpen);
                 Assert.True(bench.Play("dtpBirth", "SetMonth", "Feb").Result);
                 Assert.Equal(new DateTime(1990, 2, 4), picker.SelectedDate);
+                Assert.True(bench.Play("dtpBirth", "SetYear", "1991").Result);
+                Assert.Equal(new DateTime(1991, 2, 4), picker.SelectedDate);
+                Assert.True(bench.Play("dtpBirth", "SetDateRange", "01/01/1950", "12/31/2000").Result);
+                Assert.Equal(new DateTime(2000, 12, 31), picker.DisplayDateEnd);
 
             }
         }
@@ -276,7 +280,7 @@ namespace Automation.SilverlightPlugin.Tests
                 bench.Add("TextBox", new TextBox { Name = "txtCity", Text = "Oslo", IsEnabled = false });
 
                 Assert.Equal("lstNames", bench.Get("lstNames", "GetName"));
-                Assert.Equal("ListView", bench.Get("lstNames", "GetProperty", "Role"));
+                Assert.Equal(("lstNames", "ListView"), (bench.Get("lstNames", "GetProperty", "Name"), bench.Get("lstNames", "GetProperty", "Role")));
                 Assert.Equal("itemBeta", bench.Get("lstNames", "GetProperty", "ItemName"));
                 Assert.Equal("Beta", bench.Get("lstNames", "GetProperty", "Item Content"));
                 Assert.Equal("False", bench.Get("txtCity", "GetProperty", "IsEnabled"));
