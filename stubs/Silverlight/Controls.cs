@@ -252,11 +252,10 @@ namespace System.Windows.Controls
             else
             {
                 element = (FrameworkElement)GetContainerForItemOverride();
-                element.Item = item;
                 PrepareContainerForItemOverride(element, item);
             }
             element.ItemsOwner = this;
-            if (element.Item == null) element.Item = item;
+            element.Item = item;
             Items.Containers[index] = Adopt(element);
             return element;
         }

@@ -152,14 +152,8 @@ namespace Automation.SilverlightPlugin.Tests
         {
             using (Bench bench = new Bench())
             {
-                TreeView tree = bench.Add("TreeView", new TreeView { Name = "treeFiles" });
-                TreeViewItem docs = new TreeViewItem { Header = "Docs", IsExpanded = true };
-                docs.Items.Add(new TreeViewItem { Header = "a.txt" });
-                docs.Items.Add(new TreeViewItem { Header = "b.txt" });
-                TreeViewItem music = new TreeViewItem { Header = "Music" };
-                music.Items.Add(new TreeViewItem { Header = "song.mp3" });
-                tree.Items.Add(docs);
-                tree.Items.Add(music);
+                TreeView tree = bench.Add("TreeView", Page.Tree(new TreeView { Name = "treeFiles" }, header => new TreeViewItem { Header = header }));
+                TreeViewItem music = (TreeViewItem)tree.Items[1];
 
                 Assert.Equal(new[] { "4" }, bench.Play("treeFiles", "GetTotalItems").Values);
                 Assert.True(bench.Play("treeFiles", "SelectItemByIndex", "3").Result);

@@ -205,6 +205,20 @@ namespace Automation.SilverlightPlugin.Tests
             return element;
         }
 
+        /// <summary>Docs (expanded: a.txt, b.txt) then Music (collapsed: song.mp3): a.txt is 2, b.txt 3, Music 4.</summary>
+        public static T Tree<T>(T tree, System.Func<string, TreeViewItem> node) where T : TreeView
+        {
+            TreeViewItem docs = node("Docs");
+            docs.IsExpanded = true;
+            docs.Items.Add(node("a.txt"));
+            docs.Items.Add(node("b.txt"));
+            tree.Items.Add(docs);
+            TreeViewItem music = node("Music");
+            music.Items.Add(node("song.mp3"));
+            tree.Items.Add(music);
+            return tree;
+        }
+
         public static Canvas Root()
         {
             return new Canvas { Name = "LayoutRoot", Width = 800, Height = 600 };

@@ -41,18 +41,6 @@ namespace Automation.SilverlightPlugin.Tests
             return grid;
         }
 
-        /// <summary>Docs (expanded: a.txt, b.txt) then Music: a.txt is 2, b.txt 3, Music 4.</summary>
-        private static T Tree<T>(T tree, System.Func<string, TreeViewItem> node) where T : TreeView
-        {
-            TreeViewItem docs = node("Docs");
-            docs.IsExpanded = true;
-            docs.Items.Add(node("a.txt"));
-            docs.Items.Add(node("b.txt"));
-            tree.Items.Add(docs);
-            tree.Items.Add(node("Music"));
-            return tree;
-        }
-
         private static void ListActions(Bench bench, string list, string second, string third)
         {
             Assert.Equal("3", bench.Get(list, "GetTotalItems"));
@@ -80,7 +68,7 @@ namespace Automation.SilverlightPlugin.Tests
                 foreach (string color in new[] { "Red", "Green", "Blue" }) combo.Items.Add(color);
                 RadListBox list = bench.Add("ListView", new RadListBox { Name = "radNames" });
                 foreach (string name in new[] { "Alpha", "Beta", "Gamma" }) list.Items.Add(new RadListBoxItem { Content = name });
-                bench.Add("TreeView", Tree(new RadTreeView { Name = "radFiles" }, header => new RadTreeViewItem { Header = header }));
+                bench.Add("TreeView", Page.Tree(new RadTreeView { Name = "radFiles" }, header => new RadTreeViewItem { Header = header }));
 
                 ListActions(bench, "radColor", "Green", "Blue");
                 ListActions(bench, "radNames", "Beta", "Gamma");
@@ -117,7 +105,7 @@ namespace Automation.SilverlightPlugin.Tests
                 foreach (string name in new[] { "Alpha", "Beta", "Gamma" }) list.Items.Add(new ListBoxItem { Content = name });
                 C1TabControl tabs = bench.Add("PageTab", new C1TabControl { Name = "c1Tabs" });
                 foreach (string header in new[] { "Home", "Admin", "Help" }) tabs.Items.Add(new TabItem { Header = header });
-                bench.Add("TreeView", Tree(new C1TreeView { Name = "c1Files" }, header => new C1TreeViewItem { Header = header }));
+                bench.Add("TreeView", Page.Tree(new C1TreeView { Name = "c1Files" }, header => new C1TreeViewItem { Header = header }));
                 bench.Add("Table", Columns(new C1DataGrid { Name = "c1People" }));
 
                 ListActions(bench, "c1Color", "Green", "Blue");
