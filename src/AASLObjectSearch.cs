@@ -88,7 +88,8 @@ namespace Automation.SilverlightPlugin
             DependencyObject searchedObject = null;
             // Each pass tries the topmost popup, then the tree of the focused element, then the
             // application root visual. It repeats until something is found or the delay runs out.
-            // With a delay of 0 this loops until a match is found.
+            // With a delay of 0 one pass is made: the tree cannot change while the search holds the
+            // dispatcher, so a pass that finds nothing would be repeated for ever.
             do
             {
                 searchedObject = SearchInPopUp();
@@ -105,7 +106,7 @@ namespace Automation.SilverlightPlugin
                         searchedObject = SearchInApplicationRootVisual();
                 }
             }
-            while (searchedObject == null && (!IsTimeOut()));
+            while (searchedObject == null && _delay != 0 && (!IsTimeOut()));
             return searchedObject;
         }
 
@@ -264,7 +265,7 @@ namespace Automation.SilverlightPlugin
             Point newPoint = new Point(_location.X - locationAdjustOnWindow.X, _location.Y - locationAdjustOnWindow.Y);
             AASLCommon tempCommon = new AASLCommon();
             UIElement rootElement1 = tempCommon.GetRootObject() as UIElement;
-            IEnumerable<UIElement> vstreeElements = VisualTreeHelper.FindElementsInHostCoordinates(newPoint, InjectPlugin._rootElement);
+            IEnumerable<UIElement> vstreeElements = VisualTreeHelper.FindElementsInHostCoordinates(newPoint, rootObject as UIElement);
             // Among all supported controls under the point, the one whose AAOABSLType has the
             // smallest numeric value is chosen. Only that one element is then checked against the
             // properties.

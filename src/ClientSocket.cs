@@ -134,10 +134,14 @@ namespace Automation.SilverlightPlugin
                     Message = Regex.Replace(Message, @"\p{C}+", string.Empty);
                     
                     arrData.Add(new ArraySegment<byte>((Encoding.UTF8.GetBytes(Message))));
-                    _sendEventArgs.BufferList = arrData;
+                    // Each send gets its own event args, made like the connect's, so a send made
+                    // while an earlier one is still pending does not find them in use.
+                    SocketAsyncEventArgs sendEventArgs = new SocketAsyncEventArgs();
+                    sendEventArgs.RemoteEndPoint = _sendEventArgs.RemoteEndPoint;
+                    sendEventArgs.BufferList = arrData;
 
                     // Post a send request to the socket. 
-                    _socket.SendAsync(_sendEventArgs);
+                    _socket.SendAsync(sendEventArgs);
                 }
                 catch (Exception exe)
                 {

@@ -27,19 +27,20 @@ namespace Automation.SilverlightPlugin
         }
 
         private static AASLExecutorEngine ExecuteEngine = null;
-        private static bool isWorking = false;
+        private static volatile bool isWorking = false;
 
         private static void socketClient_OnMessageReceived(string Message)
         {
-            // Messages starting with "ClientID" are ignored. All other messages are handled on the
-            // UI thread, because the visual tree can only be touched from the dispatcher.
+            // Messages starting with "ClientID" are ignored. Commands are handled on the UI thread,
+            // because the visual tree can only be touched from the dispatcher. A PING is answered
+            // here, on the receiving thread, since the dispatcher is busy with a running command.
             if (!Message.StartsWith("ClientID"))
             {
                 try
                 {
                     if (!string.IsNullOrEmpty(Message))
                     {
-                        Deployment.Current.Dispatcher.BeginInvoke(new Action(()=>
+                        Action handle = new Action(()=>
                         {
                             // A PING is answered with "PING:WORKING" only while a command is still
                             // marked as running. When the plug-in is idle, nothing is sent back.
@@ -49,8 +50,7 @@ namespace Automation.SilverlightPlugin
                                 // is set. That is the window in which a PING gets a reply.
                                 isWorking = true;
                                 ExecuteEngine = new AASLExecutorEngine(Message);
-                                // The search by location hit-tests under this root.
-                                _rootElement = ExecuteEngine.RootElement = new AASLCommon().GetRootObject() as FrameworkElement;
+                                ExecuteEngine.RootElement = new AASLCommon().GetRootObject() as FrameworkElement;
 
                                 ExecuteEngine.ExecuteServerRequest();
 
@@ -75,7 +75,8 @@ namespace Automation.SilverlightPlugin
                                     socketClient.Send("PING:WORKING");
 
                             }
-                        }));
+                        });
+                        if (Message.StartsWith("PING")) handle(); else Deployment.Current.Dispatcher.BeginInvoke(handle);
                     }
                 }
                 catch (Exception ex)

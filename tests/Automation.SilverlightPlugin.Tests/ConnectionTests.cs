@@ -6,7 +6,7 @@ namespace Automation.SilverlightPlugin.Tests
     public class ConnectionTests
     {
         [Fact]
-        public void RegistersThenAnswersEachCommandInOrderAndIgnoresClientIdAndIdlePing()
+        public void RegistersThenAnswersEachCommandInOrderIgnoresClientIdAndIdlePingButNotBusyPing()
         {
             Canvas page = Page.Root();
             TextBox text = Page.Place(page, new TextBox { Name = "txtName" }, 10, 10);
@@ -25,6 +25,12 @@ namespace Automation.SilverlightPlugin.Tests
                 Assert.True(Command.Result(session.Reply()).Result);
                 Assert.Equal(new[] { "Ada" }, Command.Result(session.Reply()).Values);
                 Assert.Null(session.Next(1));
+
+                // A PING that comes while a command runs is answered at once, before its reply.
+                session.Post(Command.Search("TextBox", "txtMissing", "1|9", "3"));
+                session.Write("PING");
+                Assert.Equal("PING:WORKING", session.Next());
+                Assert.StartsWith("<PluginObjectNode>", session.Reply());
             }
             Assert.Equal("Ada", text.Text);
         }

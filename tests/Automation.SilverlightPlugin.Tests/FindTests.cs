@@ -63,7 +63,7 @@ namespace Automation.SilverlightPlugin.Tests
         }
 
         [Fact]
-        public void SearchFindsByPathNameWildcardLocationPopupFirstAndMissesAfterPlayWait()
+        public void SearchFindsByPathNameWildcardLocationPopupFirstAndMissesAfterPlayWaitOrOnePass()
         {
             Canvas page = Page.Root();
             Page.Place(page, new TextBox { Name = "txtFirst", Text = "first" }, 10, 10);
@@ -93,6 +93,8 @@ namespace Automation.SilverlightPlugin.Tests
                 Stopwatch watch = Stopwatch.StartNew();
                 Assert.Equal(NoObject, session.Send(Command.Search("TextBox", "txtMissing", "1|2")));
                 Assert.True(watch.Elapsed >= TimeSpan.FromSeconds(1));
+                // Without a PlayWait, a miss is answered after one pass.
+                Assert.Equal(NoObject, session.Send(Command.Search("TextBox", "txtMissing", "1|2", null)));
             }
         }
 
