@@ -85,7 +85,7 @@ namespace Automation.SilverlightPlugin
                 Class = control.GetType().FullName;
 
                 object parent = _common.GetParent(control);
-                if (parent == null) Parent = string.Empty; else Parent = Convert.ToString(_common.GetPropertyValue(parent, Properties.Name.ToString()));
+                if (parent == null) Parent = string.Empty; else Parent = _common.ConvertToString(_common.GetPropertyValue(parent, Properties.Name.ToString()));
 
                 WindowTitle = string.Empty;
                 // Role must be assigned before GetStates and GetDataProvider run, because both

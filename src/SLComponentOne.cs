@@ -168,8 +168,8 @@ namespace Automation.SilverlightPlugin
                     object itemSource = _objAASLCommon.GetPropertyValue(objectToPlay, "ItemsSource");
                     if (itemSource != null)
                     {
-                        ICollection col = (ICollection)itemSource;
-                        if (col != null && col.Count > 0)
+                        IEnumerable col = (IEnumerable)itemSource;
+                        if (col != null)
                         {
                             index = 1;
                             var enumerator = col.GetEnumerator();
@@ -208,13 +208,13 @@ namespace Automation.SilverlightPlugin
                     object itemSource = _objAASLCommon.GetPropertyValue(containerItem, "ItemsSource");
                     if (itemSource != null)
                     {
-                        ICollection col = (ICollection)itemSource;
-                        if (col != null && col.Count > 0)
+                        IEnumerable col = (IEnumerable)itemSource;
+                        if (col != null)
                         {
                             var enumerator = col.GetEnumerator();
                             while (enumerator.MoveNext())
                             {
-                                lstItemTexts.Add(Convert.ToString(enumerator.Current));
+                                lstItemTexts.Add(_objAASLCommon.ConvertToString(enumerator.Current));
                             }
                         }
                     }

@@ -169,10 +169,9 @@ namespace Automation.SilverlightPlugin
                     object itemSource = _objAASLCommon.GetPropertyValue(objectToPlay, "ItemsSource");
                     if (itemSource != null)
                     {
-                        // The cast assumes ItemsSource implements ICollection; any other source
-                        // throws here.
-                        ICollection col = (ICollection)itemSource;
-                        if (col != null && col.Count > 0)
+                        // Any enumerable source is walked; it need not be a collection.
+                        IEnumerable col = (IEnumerable)itemSource;
+                        if (col != null)
                         {
                             index = 1;
                             var enumerator = col.GetEnumerator();
@@ -217,15 +216,15 @@ namespace Automation.SilverlightPlugin
                     object itemSource = _objAASLCommon.GetPropertyValue(containerItem, "ItemsSource");
                     if (itemSource != null)
                     {
-                      ICollection col = (ICollection)itemSource;
-                        if (col != null && col.Count > 0)
+                      IEnumerable col = (IEnumerable)itemSource;
+                        if (col != null)
                         {
                             var enumerator = col.GetEnumerator();
                             while (enumerator.MoveNext())
                             {
-                                // Null entries from ItemsSource become empty strings through
-                                // Convert.ToString.
-                                lstItemTexts.Add(Convert.ToString(enumerator.Current));
+                                // Entries are escaped like the item texts; null entries become
+                                // empty strings.
+                                lstItemTexts.Add(_objAASLCommon.ConvertToString(enumerator.Current));
                             }
                         }
                     }

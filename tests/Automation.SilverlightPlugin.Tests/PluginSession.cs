@@ -186,6 +186,13 @@ namespace Automation.SilverlightPlugin.Tests
             return _session.Send(Command.Play(control.Role, name, control.Path, action, value1, value2));
         }
 
+        public string Search(string name)
+        {
+            if (_session == null) _session = PluginSession.Start(_page);
+            var control = _controls[name];
+            return _session.Send(Command.Search(control.Role, name, control.Path));
+        }
+
         public void Dispose()
         {
             if (_session != null) _session.Dispose();

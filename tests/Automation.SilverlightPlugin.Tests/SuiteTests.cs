@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Xml.Linq;
 using C1.Silverlight;
 using C1.Silverlight.DataGrid;
 using ComponentArt.Silverlight.UI.Navigation;
@@ -77,7 +79,7 @@ namespace Automation.SilverlightPlugin.Tests
         }
 
         [Fact]
-        public void TelerikItemsWithoutTextFallBackToTheirSourceOrDisplayMember()
+        public void TelerikItemsWithoutTextFallBackToTheirSourceEvenOnlyEnumerableOrDisplayMember()
         {
             using (Bench bench = new Bench())
             {
@@ -91,6 +93,12 @@ namespace Automation.SilverlightPlugin.Tests
                 Assert.Equal("Rome", bench.Get("radCity", "GetSelectedText"));
                 Assert.True(bench.Play("radPeople", "SelectItemByText", "Grace").Result);
                 Assert.Equal(2, people.SelectedIndex);
+
+                // A source that is only enumerable is read too, and its texts are escaped in the reply.
+                RadComboBox towns = bench.Add("ComboBox", new RadComboBox { Name = "radTown" });
+                towns.ItemsSource = new List<City> { new City { Name = "Oslo" }, new City { Name = "St. John's" } }.Where(city => true);
+                Assert.True(bench.Play("radTown", "SelectItemByText", "Oslo").Result);
+                Assert.Equal(new[] { "Oslo", "St. John's" }, XElement.Parse(bench.Search("radTown")).Descendants("Item").Select(i => (string)i.Attribute("Name")));
             }
         }
 
