@@ -628,7 +628,8 @@ namespace Automation.SilverlightPlugin
                 SelectTreeViewItem(objectToPlay, index, ref searchedTreItem, ref currentIndex);
                 if (_objSLObjectCommon.SelectAndExpandTreeViewItem(searchedTreItem))
                     return true;
-                //could not find tree items, at the first level, so recursive search
+                //could not find tree items, at the first level, so recursive search, numbered afresh
+                currentIndex = 0;
                 if (searchedTreItem == null)
                     _objSLObjectCommon.GetDecendentOfType((DependencyObject)objectToPlay, index, AAOABSLType.TreeViewItem.ToString(), ref currentIndex, ref searchedTreItem);
                 if (searchedTreItem != null)

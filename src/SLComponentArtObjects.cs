@@ -76,10 +76,7 @@ namespace Automation.SilverlightPlugin
                 switch (objectType)
                 {
                     case AAOABSLType.TreeView:
-                        // The base result is ignored; this method still returns true unless an
-                        // exception is thrown.
-                        base.SelectItemByIndex(objectToPlay, index);
-                        break;
+                        return base.SelectItemByIndex(objectToPlay, index);
                     case AAOABSLType.TabStrip:
                         return SetSelectedTabIndexesOrText(objectToPlay, true, index, string.Empty);
                     case AAOABSLType.ComboBox:
@@ -103,8 +100,7 @@ namespace Automation.SilverlightPlugin
                 switch (objectType)
                 {
                     case AAOABSLType.TreeView:
-                        base.SelectItemByText(objectToPlay, text);
-                        break;
+                        return base.SelectItemByText(objectToPlay, text);
                     case AAOABSLType.TabStrip:
                         // The index argument is unused when matching by text.
                         return SetSelectedTabIndexesOrText(objectToPlay, false, 0, text);

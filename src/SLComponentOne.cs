@@ -123,6 +123,7 @@ namespace Automation.SilverlightPlugin
                 SelectTreeViewItem(objectToPlay, index, ref searchedTreItem, ref currentIndex);
                 if (_objSLObjectCommon.SelectAndExpandTreeViewItem(searchedTreItem)) return true;
                 else {
+                    currentIndex = 0;
                     if (searchedTreItem == null) _objSLObjectCommon.GetDecendentOfType((DependencyObject)objectToPlay, index, AAOABSLType.RadTreeViewItem.ToString(), ref currentIndex, ref searchedTreItem);
                     if (searchedTreItem != null) return _objSLObjectCommon.SelectAndExpandTreeViewItem(searchedTreItem);
                     else return false;

@@ -120,8 +120,9 @@ namespace Automation.SilverlightPlugin
                 SelectTreeViewItem(objectToPlay, index, ref searchedTreItem, ref currentIndex);
                 if (_objSLObjectCommon.SelectAndExpandTreeViewItem(searchedTreItem)) return true;
                 else {
-                    // This second search runs only when the item walk found nothing. It reuses
-                    // currentIndex as the walk left it.
+                    // This second search runs only when the item walk found nothing. It numbers
+                    // the nodes afresh, from 1.
+                    currentIndex = 0;
                     if (searchedTreItem == null) _objSLObjectCommon.GetDecendentOfType((DependencyObject)objectToPlay, index, AAOABSLType.RadTreeViewItem.ToString(),ref currentIndex, ref searchedTreItem);
                     if (searchedTreItem != null) return _objSLObjectCommon.SelectAndExpandTreeViewItem(searchedTreItem);
                     else return false;

@@ -1,5 +1,6 @@
 // Stand-in for ComponentArt's Silverlight controls: a tab strip and a combo box whose items carry
-// their own text and selection, and a paged data grid read row by row.
+// their own text and selection, a tree view like Silverlight's, and a paged data grid read row by
+// row.
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -14,6 +15,8 @@ namespace ComponentArt.Silverlight.UI.Navigation
                 if (item is TabStripTab) ((TabStripTab)item).IsSelected = item == tab;
         }
     }
+
+    public class TreeView : System.Windows.Controls.TreeView { }
 
     public class TabStripTab : Control
     {

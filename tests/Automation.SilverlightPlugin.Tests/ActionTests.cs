@@ -162,6 +162,8 @@ namespace Automation.SilverlightPlugin.Tests
                 Assert.Equal(new[] { "4" }, bench.Play("treeFiles", "GetSelectedIndex").Values);
                 Assert.Same(music, tree.SelectedItem);
                 Assert.True(music.IsExpanded);
+                // song.mp3 is 5 now, and 6 is past the end.
+                Assert.False(bench.Play("treeFiles", "SelectItemByIndex", "6").Result);
             }
         }
 

@@ -14,6 +14,7 @@ using ArtComboBox = ComponentArt.Silverlight.UI.Input.ComboBox;
 using ArtComboBoxItem = ComponentArt.Silverlight.UI.Input.ComboBoxItem;
 using ArtDataGrid = ComponentArt.Silverlight.UI.Data.DataGrid;
 using ArtDataGridColumn = ComponentArt.Silverlight.UI.Data.DataGridColumn;
+using ArtTreeView = ComponentArt.Silverlight.UI.Navigation.TreeView;
 
 namespace Automation.SilverlightPlugin.Tests
 {
@@ -59,6 +60,9 @@ namespace Automation.SilverlightPlugin.Tests
             Assert.Equal(("3", "b.txt"), (bench.Get(tree, "GetSelectedIndex"), bench.Get(tree, "GetSelectedText")));
             Assert.True(bench.Play(tree, "SelectItemByText", "Music").Result);
             Assert.Equal(("4", "Music"), (bench.Get(tree, "GetSelectedIndex"), bench.Get(tree, "GetSelectedText")));
+            // Music is open now: song.mp3 is 5, and 6 is past the end.
+            Assert.False(bench.Play(tree, "SelectItemByIndex", "6").Result);
+            Assert.False(bench.Play(tree, "SelectItemByText", "none").Result);
         }
 
         [Fact]
@@ -137,7 +141,7 @@ namespace Automation.SilverlightPlugin.Tests
         }
 
         [Fact]
-        public void ComponentArtTabStripComboBoxAndPagedGrid()
+        public void ComponentArtTabStripComboBoxTreeAndPagedGrid()
         {
             using (Bench bench = new Bench())
             {
@@ -152,7 +156,9 @@ namespace Automation.SilverlightPlugin.Tests
                 grid.Columns.Add(new ArtDataGridColumn { Header = "Name", Binding = new Binding("Name") });
                 grid.Columns.Add(new ArtDataGridColumn { Header = "Age", Binding = new Binding("Age") });
                 grid.ItemsSource = People();
+                bench.Add("TreeView", Page.Tree(new ArtTreeView { Name = "caFiles" }, header => new TreeViewItem { Header = header }));
 
+                TreeActions(bench, "caFiles");
                 Assert.Equal(("1", "Home"), (bench.Get("caTabs", "GetSelectedIndex"), bench.Get("caTabs", "GetSelectedText")));
                 Assert.True(bench.Play("caTabs", "SelectItemByIndex", "3").Result);
                 Assert.True(help.IsSelected);
