@@ -270,8 +270,8 @@ namespace Automation.SilverlightPlugin
                     _result = new AASLResult(false, AAOABErrorCode.NullObject);
             }
 
-            // Only values above 12 are rejected here.
-            if (num > 12)
+            // A value that is no month, or a number outside 1 to 12, is refused here.
+            if (num < 1 || num > 12)
                 _result = new AASLResult(false, AAOABErrorCode.NullObject);
             else
                 _result.SetStatus(_objSLBasicObjects.SetMonth(_objectToPlay, num));
@@ -393,8 +393,8 @@ namespace Automation.SilverlightPlugin
         {
             try
             {
-                _result.SetStatus(true);
                 _result.AddValue(_objSLBasicObjects.GetTotalItem(_objectToPlay).ToString());
+                _result.SetStatus(true);
             }
             catch (Exception ex)
             {
@@ -471,8 +471,8 @@ namespace Automation.SilverlightPlugin
         {
             try
             {
-                _result.SetStatus(true);
                 _result.AddValue(_objSLBasicObjects.GetRowCount(_objectToPlay).ToString());
+                _result.SetStatus(true);
             }
             catch (Exception ex)
             {

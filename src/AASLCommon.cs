@@ -722,9 +722,10 @@ namespace Automation.SilverlightPlugin
 
             try
             {
-                // Reverses the five entities that ConvertToString produces. The character removed
-                // there cannot be restored.
-                return prValue.Replace("&amp;", "&").Replace("&apos;", "'").Replace("&gt;", ">").Replace("&lt;", "<").Replace("&quot;", Convert.ToString('"'));
+                // Reverses the five entities that ConvertToString produces, the ampersand last so
+                // that a decoded "&amp;lt;" stays "&lt;". The character removed there cannot be
+                // restored.
+                return prValue.Replace("&apos;", "'").Replace("&gt;", ">").Replace("&lt;", "<").Replace("&quot;", Convert.ToString('"')).Replace("&amp;", "&");
             }
             catch (Exception ex)
             {
@@ -996,11 +997,12 @@ namespace Automation.SilverlightPlugin
         {
             string ctype = objectToPlay.GetType().Name.ToLower();
             string fullName = objectToPlay.GetType().FullName.ToLower();
-            // The order matters. A type in a Telerik namespace, or one named with "rad", takes the
-            // Telerik handler before the other prefixes are checked. C1 is checked by type name
+            // The order matters. A type in a Telerik namespace, or one named with "rad" other than
+            // Silverlight's RadioButton, takes the Telerik handler before the other prefixes are
+            // checked. C1 is checked by type name
             // only, ComponentWays needs both a "xaml" type name and its namespace, and everything
             // else gets the basic handler.
-            if (ctype.StartsWith("rad") || fullName.StartsWith("telerik"))
+            if ((ctype.StartsWith("rad") && !ctype.StartsWith("radiobutton")) || fullName.StartsWith("telerik"))
                 return new SLRadObjects();
             else if (fullName.StartsWith("componentart"))
                 return new SLComponentArtObjects();

@@ -168,8 +168,8 @@ namespace Automation.SilverlightPlugin
             try
             {
                 return typeof(System.Collections.ICollection).IsAssignableFrom(o.GetType()) ||
-                       typeof(System.Collections.Generic.ICollection<>).IsAssignableFrom(o.GetType()) ||
-                       typeof(System.Windows.PresentationFrameworkCollection<>).IsAssignableFrom(o.GetType());
+                       Array.Exists(o.GetType().GetInterfaces(), i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(System.Collections.Generic.ICollection<>)) ||
+                       (o.GetType().BaseType != null && o.GetType().BaseType.IsGenericType && o.GetType().BaseType.GetGenericTypeDefinition() == typeof(System.Windows.PresentationFrameworkCollection<>));
             }
             catch
             {
@@ -642,7 +642,7 @@ namespace Automation.SilverlightPlugin
                     string currentPropertyName = parentPropertyName.Trim() == string.Empty ? pi.Name : parentPropertyName + "." + pi.Name;
                     object val = null;
                     val = pi.GetValue(obj, null);
-                    if (obj.GetType() == pi.GetType() && obj.GetType().IsClass) continue;
+                    if (obj.GetType() == pi.PropertyType && obj.GetType().IsClass) continue;
                     if (val == null)
                     {
                         // A null value is recorded as an empty string, so the name still exists

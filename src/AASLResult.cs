@@ -268,9 +268,9 @@ namespace Automation.SilverlightPlugin
             catch (Exception ex)
             {
                 Logger.WriteLine("AASLResult", "ConvertToXML", ex.Message);
-                // On failure this returns the raw format string with its {0} and {1} placeholders
-                // unfilled. Callers still receive a single AAOABResult element.
-                return "<AAOABResult Result='{0}' Error='{1}'></AAOABResult>";
+                // On failure this returns a failed result with the error code and nothing else.
+                // Callers still receive a single AAOABResult element.
+                return string.Format("<AAOABResult Result='{0}' Error='{1}'></AAOABResult>", false, _error);
             }
         }
     }

@@ -38,8 +38,9 @@ namespace Automation.SilverlightPlugin
             {
                 if (objectToPlay.GetType() == typeof(RichTextBox))
                 {
-                    // Text is written through the current Selection, so without a prior SelectAll
-                    // it replaces only the selected range.
+                    // Text is written through the current Selection, so all of the content is
+                    // selected first and the new text replaces the whole document.
+                    ((RichTextBox)objectToPlay).SelectAll();
                     objTextProperty = _objAASLCommon.GetProperty(objectToPlay, "Selection");
                     object objSelection = objTextProperty.GetValue(objectToPlay, null);
                     objTextProperty = _objAASLCommon.GetProperty(objSelection, "Text");
@@ -660,11 +661,10 @@ namespace Automation.SilverlightPlugin
                                     return false;
                         }
                     }
-                    // Any result of this set is ignored, so true is returned even when the
-                    // property could not be set.
-                    _objAASLCommon.SetPropertyValue(objectToPlay, "SelectedIndex", index - 1);
+                    // The result of this set is returned, so an index the control refuses fails.
+                    bool isSelected = _objAASLCommon.SetPropertyValue(objectToPlay, "SelectedIndex", index - 1);
                     CollapsComboBox(objectToPlay);
-                    return true;
+                    return isSelected;
                 }
         }
 
@@ -1560,11 +1560,10 @@ namespace Automation.SilverlightPlugin
             if (listOfItemObjects == null)
                 return false;
 
-            if (listOfItemObjects.Count == 0)
+            if (index < 1 || index > listOfItemObjects.Count)
                 return false;
 
-            // Index is 1-based here. 0 or a value past Count throws, and this method does not
-            // catch it.
+            // Index is 1-based here; one outside the items fails above.
             return _objSLObjectCommon.SelectItem(listOfItemObjects[index - 1]);
         }
 

@@ -94,9 +94,10 @@ namespace Automation.SilverlightPlugin
                     var header = _objAASLCommon.GetPropertyValue(col1, "Header");
                     string v = string.Empty;
                     
-                    // A string header is used as is; any other header is treated as a
-                    // DependencyObject and its visual descendants give the text.
-                    if (header.GetType().Name.ToLower() == "string")
+                    // A string header is used as is, and a missing one gives an empty text; any
+                    // other header is treated as a DependencyObject and its visual descendants
+                    // give the text.
+                    if (header == null || header.GetType().Name.ToLower() == "string")
                         v = Convert.ToString(header);
                     else
                         v = _objSLObjectCommon.GetVisualDescendants((System.Windows.DependencyObject)header);

@@ -190,7 +190,7 @@ namespace Automation.SilverlightPlugin
         /// <returns></returns>
         public string GetItemTextIfNotNull(object itemTextControl)
         {
-            if (itemTextControl.GetType() == typeof(string))
+            if (itemTextControl != null && itemTextControl.GetType() == typeof(string))
                 return Convert.ToString(itemTextControl);
             else
                 return string.Empty;
@@ -358,8 +358,7 @@ namespace Automation.SilverlightPlugin
             dateValue = DateTime.MinValue;
             DateTimeFormatInfo formatInfo = new DateTimeFormatInfo();
 
-            dateValue = DateTime.Parse(date.ToString(), formatInfo);
-            return true;
+            return DateTime.TryParse(date.ToString(), formatInfo, DateTimeStyles.None, out dateValue);
         }
 
         /// <summary>

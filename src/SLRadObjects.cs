@@ -514,8 +514,8 @@ namespace Automation.SilverlightPlugin
         {
             ItemCollection itemCollection = GetItems(objectToPlay);
             if (itemCollection==null) return false;
-            else if (itemCollection.Count == 0) return false;
-            // index is 1-based. An index of 0 or one past Count throws out of range.
+            else if (index < 1 || index > itemCollection.Count) return false;
+            // index is 1-based; one outside the items fails above.
             return _objSLObjectCommon.SelectItem(itemCollection[index - 1]);
         }
     }

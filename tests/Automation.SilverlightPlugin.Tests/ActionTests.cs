@@ -45,6 +45,10 @@ namespace Automation.SilverlightPlugin.Tests
                 Assert.Equal(("s3cret", "s3cret"), (password.Password, bench.Play("pwdSecret", "GetValue").Values.Single()));
                 Assert.True(bench.Play("rtbNotes", "AppendText", " world").Result);
                 Assert.Equal(new[] { "Hello world" }, bench.Play("rtbNotes", "GetValue").Values);
+                // Typing over the selected text leaves only the caret selected.
+                rich.Selection.Text = "!";
+                Assert.True(bench.Play("rtbNotes", "SetText", "Bye").Result);
+                Assert.Equal(new[] { "Bye" }, bench.Play("rtbNotes", "GetValue").Values);
                 Assert.Equal(new[] { "Title" }, bench.Play("lblTitle", "GetValue").Values);
 
                 Assert.Equal((false, "ReadOnlyObject"), bench.Outcome("txtLocked", "SetText", "x"));

@@ -202,7 +202,7 @@ namespace Automation.SilverlightPlugin.Tests
         {
             using (Bench bench = new Bench())
             {
-                bench.Add("Table", Columns(new XamlDataGrid { Name = "cwPeople" }));
+                XamlDataGrid grid = bench.Add("Table", Columns(new XamlDataGrid { Name = "cwPeople" }));
 
                 Assert.Equal("Alan", bench.Get("cwPeople", "GetCellByIndex", null, "2,1"));
                 Assert.Equal("3,2", bench.Get("cwPeople", "GetCellByText", "85"));
@@ -213,6 +213,9 @@ namespace Automation.SilverlightPlugin.Tests
                     new List<string> { "Alan", "41" },
                     new List<string> { "Grace", "85" },
                 }, Command.Table(bench.Send("cwPeople", "ExtractToCSV")));
+                // A column without a header gives an empty heading; the rows are kept.
+                grid.Columns[1].Header = null;
+                Assert.Equal(new List<string> { "Name", "" }, Command.Table(bench.Send("cwPeople", "ExtractToCSV"))[0]);
             }
         }
     }
