@@ -999,9 +999,8 @@ namespace Automation.SilverlightPlugin
             string fullName = objectToPlay.GetType().FullName.ToLower();
             // The order matters. A type in a Telerik namespace, or one named with "rad" other than
             // Silverlight's RadioButton, takes the Telerik handler before the other prefixes are
-            // checked. C1 is checked by type name
-            // only, ComponentWays needs both a "xaml" type name and its namespace, and everything
-            // else gets the basic handler.
+            // checked. C1 is checked by type name only, ComponentWays needs both a "xaml" type name
+            // and its namespace, and everything else gets the basic handler.
             if ((ctype.StartsWith("rad") && !ctype.StartsWith("radiobutton")) || fullName.StartsWith("telerik"))
                 return new SLRadObjects();
             else if (fullName.StartsWith("componentart"))
