@@ -163,8 +163,7 @@ namespace Automation.SilverlightPlugin
                 else
                     _result = new AASLResult(false, AAOABErrorCode.None);
 
-                string strResult = _result.ConvertToXML();
-                return strResult;
+                return _result.ConvertToXML();
             }
             catch (Exception ex)
             {
@@ -181,9 +180,8 @@ namespace Automation.SilverlightPlugin
                 // branch, and the result stays failed.
                 if (_objectToPlay.GetType() == typeof(Button))
                 {
-                    ButtonAutomationPeer buttonPeer = new ButtonAutomationPeer((Button)_objectToPlay);
-                    IInvokeProvider cli1 = buttonPeer;
-                    cli1.Invoke();
+                    IInvokeProvider buttonPeer = new ButtonAutomationPeer((Button)_objectToPlay);
+                    buttonPeer.Invoke();
                     _result.SetStatus(true);
                 }
                 else if (_objectToPlay.GetType() == typeof(HyperlinkButton))
@@ -209,15 +207,13 @@ namespace Automation.SilverlightPlugin
                 // none is set.
                 if (link.NavigateUri == null || string.IsNullOrEmpty(link.NavigateUri.ToString()))
                 {
-                    HyperlinkButtonAutomationPeer peer1 = new HyperlinkButtonAutomationPeer((HyperlinkButton)_objectToPlay);
-                    IInvokeProvider cli1 = peer1;
-                    cli1.Invoke();
+                    IInvokeProvider linkPeer = new HyperlinkButtonAutomationPeer(link);
+                    linkPeer.Invoke();
                 }
                 else
                 {
-                    HtmlWindow hw = HtmlPage.Window;
-                    hw.Navigate(new Uri(link.NavigateUri.ToString(),
-                        System.UriKind.Absolute),
+                    HtmlPage.Window.Navigate(new Uri(link.NavigateUri.ToString(),
+                        UriKind.Absolute),
                         link.TargetName == null ? string.Empty : link.TargetName);
                 }
                 _result.SetStatus(true);
@@ -256,25 +252,25 @@ namespace Automation.SilverlightPlugin
 
         private void SetMonth()
         {
-            int num = 0;
+            int month = 0;
             // The month is taken as a number first, otherwise as a month name parsed in a
             // "01-<month>-<current year>" date. For example, "Mar" gives the date 01-Mar of the
             // current year, which yields 3.
-            bool result = Int32.TryParse(Convert.ToString(_objValue), out num);
+            bool result = Int32.TryParse(Convert.ToString(_objValue), out month);
             if (!result)
             {
-                DateTime month = DateTime.Now;
-                if (DateTime.TryParse("01-" + Convert.ToString(_objValue) + "-" + DateTime.Now.Year.ToString(), out month))
-                    num = month.Month;
+                DateTime date = DateTime.Now;
+                if (DateTime.TryParse("01-" + Convert.ToString(_objValue) + "-" + DateTime.Now.Year.ToString(), out date))
+                    month = date.Month;
                 else
                     _result = new AASLResult(false, AAOABErrorCode.NullObject);
             }
 
             // A value that is no month, or a number outside 1 to 12, is refused here.
-            if (num < 1 || num > 12)
+            if (month < 1 || month > 12)
                 _result = new AASLResult(false, AAOABErrorCode.NullObject);
             else
-                _result.SetStatus(_objSLBasicObjects.SetMonth(_objectToPlay, num));
+                _result.SetStatus(_objSLBasicObjects.SetMonth(_objectToPlay, month));
         }
 
         private void SetYear()
@@ -594,9 +590,9 @@ namespace Automation.SilverlightPlugin
             // and objNode is the control itself.
             AASLObjectNode objASLObjectNode = new AASLObjectNode(_objectToPlay as DependencyObject, _parentLocation, new AASLObjectCirteria());
             objASLObjectNode.objItem = objASLObjectNode.GetSelectedItem(false);
-            string proeprtyName = Convert.ToString(_objValue);
+            string propertyName = Convert.ToString(_objValue);
 
-            switch (proeprtyName)
+            switch (propertyName)
             {
                 // Item properties are read from the selected item with the "Item" prefix removed:
                 // "ItemName" becomes "Name" and "Item Content" becomes "Content". Any other name
@@ -605,11 +601,11 @@ namespace Automation.SilverlightPlugin
                 case "ItemValue":
                 case "Item Content":
                 case "Item Header":
-                    SetPropertyToResult(objASLObjectNode.objItem, proeprtyName.Replace("Item", string.Empty).Trim());
+                    SetPropertyToResult(objASLObjectNode.objItem, propertyName.Replace("Item", string.Empty).Trim());
                     break;
 
                     default:
-                    SetPropertyToResult(objASLObjectNode.objNode, proeprtyName);
+                    SetPropertyToResult(objASLObjectNode.objNode, propertyName);
                     break;
                 
             }
@@ -709,9 +705,9 @@ namespace Automation.SilverlightPlugin
         {
             // Maps the control's runtime type name to its control type, then to its item type, so
             // the selected child of that item type can be found and described.
-            AAOABObjectType oType = _common.GetControlType1(_objectToPlay.GetType().Name.ToString());
+            AAOABObjectType oType = _common.GetControlType(_objectToPlay.GetType().Name);
             AAOABSLType iType = _common.GetItemType(oType.ToString());
-            AAOABObjectType type = _common.GetControlType1(iType.ToString());
+            AAOABObjectType type = _common.GetControlType(iType.ToString());
 
             DependencyObject item = _common.GetSelectedItem(_objectToPlay as DependencyObject, type);
 

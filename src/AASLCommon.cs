@@ -9,8 +9,6 @@ using System.Reflection;
 using System.Windows.Browser;
 using System.Windows.Input;
 using System.Windows.Media;
-using Automation.SilverlightPlugin;
-using Automation;
 #endregion
 namespace Automation.SilverlightPlugin
 {
@@ -242,8 +240,7 @@ namespace Automation.SilverlightPlugin
                 Type objectType = objectToPlay.GetType();
                 // Lookup is by exact, case-sensitive public property name. A missing name gives
                 // null rather than an exception.
-                PropertyInfo pInfo = objectType.GetProperty(property);
-                return pInfo;
+                return objectType.GetProperty(property);
             }
             catch (Exception ex)
             {
@@ -264,8 +261,7 @@ namespace Automation.SilverlightPlugin
             {
                 // Indexed properties are not supported: no index arguments are passed. A getter
                 // that throws is logged and yields null.
-                Object tempObj = pInfo.GetValue(dObject, null);
-                return tempObj;
+                return pInfo.GetValue(dObject, null);
             }
             catch (Exception ex)
             {
@@ -542,9 +538,6 @@ namespace Automation.SilverlightPlugin
             {
                 return AAOABSLType.None;
             }
-            finally
-            {
-            }
         }
 
         /// <summary>
@@ -566,10 +559,6 @@ namespace Automation.SilverlightPlugin
                 Logger.WriteLine("AASLCommon", "IsTypeMatched", ex.Message);
                 return false;
             }
-            finally
-            {
-              
-            }
         }
 
         /// <summary>
@@ -584,9 +573,7 @@ namespace Automation.SilverlightPlugin
                 // None is never supported, even though the map is not consulted for it.
                 if (ctrlType == AAOABSLType.None) return false;
                 InitializeControlList();
-                bool matched = _listOfControls.ContainsKey(ctrlType);
-               
-                return matched;
+                return _listOfControls.ContainsKey(ctrlType);
             }
             catch (Exception ex)
             {
@@ -598,15 +585,15 @@ namespace Automation.SilverlightPlugin
         public AAOABObjectType GetControlType(string ctype, string className)
         {
             // An entry in TypeMapper, keyed by the lower-cased full type name, overrides the
-            // name-based mapping. Without a mapper or a matching key, GetControlType1 decides from
-            // the short name.
+            // name-based mapping. Without a mapper or a matching key, GetControlType(string)
+            // decides from the short name.
             if (AASLExecutorEngine.TypeMapper == null)
-                return GetControlType1(ctype);
+                return GetControlType(ctype);
 
             else if (AASLExecutorEngine.TypeMapper.ContainsKey(className.ToLower()))
                 return AASLExecutorEngine.TypeMapper[className.ToLower()];
 
-            return GetControlType1(ctype);
+            return GetControlType(ctype);
         }
 
         /// <summary>
@@ -614,7 +601,7 @@ namespace Automation.SilverlightPlugin
         /// </summary>
         /// <param name="cType"></param>
         /// <returns></returns>
-        public AAOABObjectType GetControlType1(string cType)
+        public AAOABObjectType GetControlType(string cType)
         {
             try
             {
@@ -669,9 +656,6 @@ namespace Automation.SilverlightPlugin
             {
                 Logger.WriteLine("AASLCommon", "GetControlType", ex.Message);
                 return AAOABObjectType.Client;
-            }
-            finally
-            {
             }
 
         }
@@ -771,14 +755,10 @@ namespace Automation.SilverlightPlugin
             DependencyObject parent = VisualTreeHelper.GetParent((DependencyObject)control);
             if (parent == null) return new AASLCommon().GetRootObject();
 
-            Type tempType = parent.GetType();
-            if (IsTypeMatched(tempType.Name))
+            if (IsTypeMatched(parent.GetType().Name))
                 return parent;
 
-            // Converting to the parent's own type yields the same instance, so the recursion
-            // simply continues from the parent.
-            object dObject = Convert.ChangeType(parent, tempType, null);
-            return GetParent(dObject);
+            return GetParent(parent);
         }
 
         /// <summary>
@@ -790,7 +770,6 @@ namespace Automation.SilverlightPlugin
             try
             {
                 DependencyObject rootObject = Application.Current.RootVisual;
-                int cnt = VisualTreeHelper.GetChildrenCount(rootObject);
 
                 // Only the first child of RootVisual is checked, and it must be exactly Grid, not
                 // a type derived from it. A RootVisual with no children throws and is logged,
@@ -822,8 +801,6 @@ namespace Automation.SilverlightPlugin
 
                 DependencyObject parent = VisualTreeHelper.GetParent((DependencyObject)control);
                 if (parent == null) return new AASLCommon().GetRootObject();
-
-                Type tempType = parent.GetType();
 
                 // The match is on the exact, case-sensitive short type name. If no ancestor
                 // matches, the walk ends at the top, where the root object is returned rather than
@@ -1038,19 +1015,19 @@ namespace Automation.SilverlightPlugin
                 {
                     // The document element's value is used only when it is present and non-zero.
                     // Otherwise the body's value is used.
-                    if (((ScriptObject)HtmlPage.Document.DocumentElement).GetProperty("scrollLeft") != null && (double)((ScriptObject)HtmlPage.Document.DocumentElement).GetProperty("scrollLeft") != 0)
-                        x = (double)((ScriptObject)HtmlPage.Document.DocumentElement).GetProperty("scrollLeft");
+                    if (HtmlPage.Document.DocumentElement.GetProperty("scrollLeft") != null && (double)HtmlPage.Document.DocumentElement.GetProperty("scrollLeft") != 0)
+                        x = (double)HtmlPage.Document.DocumentElement.GetProperty("scrollLeft");
                     else
-                        x = (double)((ScriptObject)HtmlPage.Document.Body).GetProperty("scrollLeft");
-                    if (((ScriptObject)HtmlPage.Document.DocumentElement).GetProperty("scrollTop") != null && (double)((ScriptObject)HtmlPage.Document.DocumentElement).GetProperty("scrollTop") != 0)
-                        y = (double)((ScriptObject)HtmlPage.Document.DocumentElement).GetProperty("scrollTop");
+                        x = (double)HtmlPage.Document.Body.GetProperty("scrollLeft");
+                    if (HtmlPage.Document.DocumentElement.GetProperty("scrollTop") != null && (double)HtmlPage.Document.DocumentElement.GetProperty("scrollTop") != 0)
+                        y = (double)HtmlPage.Document.DocumentElement.GetProperty("scrollTop");
                     else
-                        y = (double)((ScriptObject)HtmlPage.Document.Body).GetProperty("scrollTop");
+                        y = (double)HtmlPage.Document.Body.GetProperty("scrollTop");
 
                     if (x == 0 && y == 0)
                     {
-                        x = (double)((ScriptObject)HtmlPage.Document.Body.Parent).GetProperty("scrollLeft");
-                        y = (double)((ScriptObject)HtmlPage.Document.Body.Parent).GetProperty("scrollTop");
+                        x = (double)HtmlPage.Document.Body.Parent.GetProperty("scrollLeft");
+                        y = (double)HtmlPage.Document.Body.Parent.GetProperty("scrollTop");
                     }
                 }
             }
@@ -1065,20 +1042,19 @@ namespace Automation.SilverlightPlugin
                 {
                     for (int j = 0; j < so.Count; j++)
                     {
-                        int x1 = 0;
-                        int y1 = 0;
+                        int pageX = 0;
+                        int pageY = 0;
                         ScriptObject myParent = so[j];
-                        string sid = ((HtmlElement)myParent).Id;
                         try
                         {
                             // Only elements whose type attribute contains "silverlight" are
                             // measured. If reading the type throws, the continue is never reached
                             // and the element is measured anyway.
-                            ext = ((HtmlElement)myParent).GetProperty("type").ToString();
+                            ext = myParent.GetProperty("type").ToString();
                             if (!ext.ToLower().Contains("silverlight"))
                                 continue;
                         }
-                        catch (Exception ex1) { Exception exi = ex1; }
+                        catch (Exception) { }
 
                         try
                         {
@@ -1087,17 +1063,16 @@ namespace Automation.SilverlightPlugin
                             // gives 210.
                             do
                             {
-                                x1 += Convert.ToInt32(myParent.GetProperty("offsetLeft"));
-                                y1 += Convert.ToInt32(myParent.GetProperty("offsetTop"));
-                                ScriptObject ob = (ScriptObject)myParent.GetProperty("offsetParent");
-                                myParent = ob;
+                                pageX += Convert.ToInt32(myParent.GetProperty("offsetLeft"));
+                                pageY += Convert.ToInt32(myParent.GetProperty("offsetTop"));
+                                myParent = (ScriptObject)myParent.GetProperty("offsetParent");
                             } while (myParent != null);
                             // Subtracting the scroll offset turns the page position into a window
                             // position. For example, a page x of 210 with a scroll of 50 gives
                             // 160. The scroll values are rounded to whole pixels.
-                            tp = new Point((x1 - Convert.ToInt32(x)), (y1 - Convert.ToInt32(y)));
+                            tp = new Point((pageX - Convert.ToInt32(x)), (pageY - Convert.ToInt32(y)));
                         }
-                        catch (Exception ex2) { Exception exi = ex2; }
+                        catch (Exception) { }
 
 
 

@@ -101,7 +101,7 @@ namespace Automation.SilverlightPlugin
                 }
                 AASLObjectNode objAASLObjectNode = new AASLObjectNode(objDependencyObject, _parentPt, _criteria);
                 AAOABSLType objItemType = objAASLCommon.GetItemType(objAASLObjectNode.objNode.Role);
-                AAOABObjectType objControlType = objAASLCommon.GetControlType1(objItemType.ToString());
+                AAOABObjectType objControlType = objAASLCommon.GetControlType(objItemType.ToString());
 
                 // The item under the point is looked up only for roles that have item types; the
                 // second detection uses the item's control type.
@@ -127,7 +127,7 @@ namespace Automation.SilverlightPlugin
         public AASLObject GetSelectedItem( bool IsAllProperties = true)
         {
             AAOABSLType objItemType = _common.GetItemType(objNode.Role);
-            AAOABObjectType objControlType = _common.GetControlType1(objItemType.ToString());
+            AAOABObjectType objControlType = _common.GetControlType(objItemType.ToString());
             DependencyObject objDependencyObject = _common.GetSelectedItem(_depObject, objControlType);
 
             if (objDependencyObject == null) return null;
@@ -194,12 +194,9 @@ namespace Automation.SilverlightPlugin
             {
                 if (depObject == null) return new AASLObject();
 
-                // ChangeType to the object's own runtime type returns the object with that type,
-                // so properties are read from it directly.
-                object obj = Convert.ChangeType(depObject, depObject.GetType(), null);
                 AASLObject objIAASLObject = new AASLObject(_parentPt);
-                objIAASLObject.GetProperties(obj);
-                objIAASLObject.SetExtraProperties(obj, string.Empty);
+                objIAASLObject.GetProperties(depObject);
+                objIAASLObject.SetExtraProperties(depObject, string.Empty);
 
                 return objIAASLObject;
             }
