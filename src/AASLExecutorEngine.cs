@@ -194,26 +194,20 @@ namespace Automation.SilverlightPlugin
             // below come from the Convertor set in ExecuteServerRequest.
             ConvertXMLStringToSLObject();
             AASLObjectSearch search = new AASLObjectSearch(Convertor.SLObject, Convertor.Property, Convertor.SearchLocation,Convertor.ParentLocation, Convertor.Delay);
-            DependencyObject obj2 = search.SearchObject();
+            DependencyObject searchedObject = search.SearchObject();
             // The found control is stored before the action runs. It is cleared only after a
             // non-null action completes, so a null search leaves null and an exception leaves the
             // control in place.
-            InjectPlugin.ObjectToPlay = obj2;
-            if (obj2 == null)
+            InjectPlugin.ObjectToPlay = searchedObject;
+            if (searchedObject == null)
             {
                 Result = new AASLResult(false, AAOABErrorCode.NullObject).ConvertToXML();
             }
             else
             {
-                object obj3 = Convert.ChangeType(obj2, obj2.GetType(), null);
-                if (obj3 != null)
-                {
-                    AASLAction action = new AASLAction(obj3, Convertor.Action, Convertor.Value, Convertor.Value1, Convertor.ParentLocation);
-                    Result = action.Execute();
-                    InjectPlugin.ObjectToPlay = null;
-                }
-                else
-                    Result = new AASLResult(false, AAOABErrorCode.NullObject).ConvertToXML();
+                AASLAction action = new AASLAction(searchedObject, Convertor.Action, Convertor.Value, Convertor.Value1, Convertor.ParentLocation);
+                Result = action.Execute();
+                InjectPlugin.ObjectToPlay = null;
             }
         }
 
@@ -261,13 +255,13 @@ namespace Automation.SilverlightPlugin
         private void SearchObject()
         {
             AASLObjectSearch search = new AASLObjectSearch(Convertor.SLObject, Convertor.Property, Convertor.SearchLocation,Convertor.ParentLocation, Convertor.Delay);
-            DependencyObject dependecyObject = search.SearchObject();
-            InjectPlugin.ObjectToPlay = dependecyObject;
-            if (dependecyObject != null)
+            DependencyObject dependencyObject = search.SearchObject();
+            InjectPlugin.ObjectToPlay = dependencyObject;
+            if (dependencyObject != null)
             {
                 // Scrolling happens before the location is read again, so the reported position
                 // reflects the scrolled page.
-                BringControlIntoView(dependecyObject);
+                BringControlIntoView(dependencyObject);
                 try
                 {
                     Point searchLocation = _common.UpdateLocation();
@@ -275,7 +269,7 @@ namespace Automation.SilverlightPlugin
                     //Adding the search location totop and left of the parent as the
                     // top and left are relative wrt  to the control.
                     Convertor.ParentLocation = new Point(Convertor.ParentLocation.X + searchLocation.X, Convertor.ParentLocation.Y + searchLocation.Y);
-                    AASLObjectNode node = new AASLObjectNode(dependecyObject, Convertor.ParentLocation, Convertor.ObjectCriteria);
+                    AASLObjectNode node = new AASLObjectNode(dependencyObject, Convertor.ParentLocation, Convertor.ObjectCriteria);
                     node.objItem = node.GetSelectedItem(true);
                     Result = node.GetObjectNode();
                  }
@@ -297,8 +291,8 @@ namespace Automation.SilverlightPlugin
                 // A non-UIElement makes the cast null and throws, which is only logged.
                 GeneralTransform transform = (control as UIElement).TransformToVisual(Application.Current.RootVisual);
                 Point point = transform.Transform(_common.UpdateLocation());
-                double width = (double)((ScriptObject)HtmlPage.Window).GetProperty("innerWidth");
-                double height = (double)((ScriptObject)HtmlPage.Window).GetProperty("innerHeight");
+                double width = (double)HtmlPage.Window.GetProperty("innerWidth");
+                double height = (double)HtmlPage.Window.GetProperty("innerHeight");
                 // A coordinate counts as visible when it is strictly inside (0, inner size). Only
                 // the off-screen axes are scrolled, and the other is passed as 0. For example, in
                 // a 1000×800 window, a point at (1200, 300) scrolls to (1200, 0). A point at

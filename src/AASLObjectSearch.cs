@@ -71,7 +71,6 @@ namespace Automation.SilverlightPlugin
             _location = location;
             _delay = delay;
 
-            SLObjectCommon slCommon = new SLObjectCommon();
             Point rootOffset = _common.UpdateLocation();
             _parentLocation = new Point(parentLocation.X+rootOffset.X, parentLocation.Y+rootOffset.Y);
         }
@@ -139,7 +138,7 @@ namespace Automation.SilverlightPlugin
 
         private DependencyObject SearchInApplicationRootVisual()
         {
-            return SearchObject((DependencyObject)Application.Current.RootVisual);
+            return SearchObject(Application.Current.RootVisual);
         }
         /// <summary>
         ///  SearchObject DependencyObject
@@ -153,12 +152,11 @@ namespace Automation.SilverlightPlugin
                 // root's own properties are matched before any descent.
                 if (_slObject.Path.Length == 1)
                 {
-                    AASLObject object1 = new AASLObject(_parentLocation);
-                    object1.IsCreatePath = false;
-                    object1.GetProperties(rootObject);
-                    object1.SetExtraProperties(rootObject, string.Empty);
-                    bool _result = _slObject.MatchProperties(object1, _propertyName);
-                    if (_result)
+                    AASLObject candidate = new AASLObject(_parentLocation);
+                    candidate.IsCreatePath = false;
+                    candidate.GetProperties(rootObject);
+                    candidate.SetExtraProperties(rootObject, string.Empty);
+                    if (_slObject.MatchProperties(candidate, _propertyName))
                         return rootObject;
                 }
 
@@ -193,8 +191,7 @@ namespace Automation.SilverlightPlugin
                 return false;
             // Example: with _delay = 5, the search stops once 5 or more whole seconds have elapsed
             // since _startTime.
-            bool returnValue = (DateTime.Now.Subtract(_startTime).TotalSeconds >= _delay);
-            return returnValue;
+            return (DateTime.Now.Subtract(_startTime).TotalSeconds >= _delay);
         }
 
         /// <summary>
@@ -212,12 +209,11 @@ namespace Automation.SilverlightPlugin
                 if (_searchedDepObject == null)
                     return false;
 
-                AASLObject object1 = new AASLObject(_parentLocation);
-                object1.IsCreatePath = false;
-                object1.GetProperties(_searchedDepObject);
-                object1.SetExtraProperties(_searchedDepObject, string.Empty);
-                bool _result = _slObject.MatchProperties(object1, _propertyName);
-                return _result;
+                AASLObject candidate = new AASLObject(_parentLocation);
+                candidate.IsCreatePath = false;
+                candidate.GetProperties(_searchedDepObject);
+                candidate.SetExtraProperties(_searchedDepObject, string.Empty);
+                return _slObject.MatchProperties(candidate, _propertyName);
             }
             catch (Exception)
             {
@@ -242,11 +238,10 @@ namespace Automation.SilverlightPlugin
             // the result.
             if (_searchedDepObject == null)
                 return false;
-            AASLObject object1 = new AASLObject(_parentLocation);
-            object1.GetProperties(_searchedDepObject);
-            object1.SetExtraProperties(_searchedDepObject, string.Empty);
-            bool _result = _slObject.MatchProperties(object1, _propertyName);
-            return _result;
+            AASLObject candidate = new AASLObject(_parentLocation);
+            candidate.GetProperties(_searchedDepObject);
+            candidate.SetExtraProperties(_searchedDepObject, string.Empty);
+            return _slObject.MatchProperties(candidate, _propertyName);
         }
 
         /// <summary>
@@ -264,29 +259,28 @@ namespace Automation.SilverlightPlugin
             // (290,160).
             Point newPoint = new Point(_location.X - locationAdjustOnWindow.X, _location.Y - locationAdjustOnWindow.Y);
             AASLCommon tempCommon = new AASLCommon();
-            UIElement rootElement1 = tempCommon.GetRootObject() as UIElement;
             IEnumerable<UIElement> vstreeElements = VisualTreeHelper.FindElementsInHostCoordinates(newPoint, rootObject as UIElement);
             // Among all supported controls under the point, the one whose AAOABSLType has the
             // smallest numeric value is chosen. Only that one element is then checked against the
             // properties.
             short min = short.MaxValue;
             UIElement matchedElement = null;
-            foreach (UIElement element1 in vstreeElements)
+            foreach (UIElement element in vstreeElements)
             {
                 if (IsTimeOut())
                     return false;
-                if (!tempCommon.IsTypeMatched(element1.GetType().Name))
+                if (!tempCommon.IsTypeMatched(element.GetType().Name))
                     continue;
-                AAOABSLType AAObjectType = tempCommon.GetEnumFromString(element1.GetType().Name);
+                AAOABSLType AAObjectType = tempCommon.GetEnumFromString(element.GetType().Name);
                 if (AAObjectType == AAOABSLType.None)
                     continue;
                 // This relies on AAOABSLType values fitting in a short. A larger value would make
                 // Convert.ToInt16 throw.
-                short typeValue = System.Convert.ToInt16(AAObjectType);
+                short typeValue = Convert.ToInt16(AAObjectType);
                 if (typeValue < min)
                 {
                     min = typeValue;
-                    matchedElement = element1;
+                    matchedElement = element;
                 }
             }
             // When no supported control is under the point, this strategy fails without checking
@@ -295,13 +289,12 @@ namespace Automation.SilverlightPlugin
                 return false;
             else
             {
-                DependencyObject element = matchedElement;
-                AASLObject object1 = new AASLObject(_parentLocation);
-                object1.GetProperties(element);
-                object1.SetExtraProperties(element, string.Empty);
-                if (_slObject.MatchProperties(object1, _propertyName))
+                AASLObject candidate = new AASLObject(_parentLocation);
+                candidate.GetProperties(matchedElement);
+                candidate.SetExtraProperties(matchedElement, string.Empty);
+                if (_slObject.MatchProperties(candidate, _propertyName))
                 {
-                    _searchedDepObject = element;
+                    _searchedDepObject = matchedElement;
                     return true;
                 }
                 else
@@ -318,8 +311,7 @@ namespace Automation.SilverlightPlugin
         {
             try
             {
-                bool returnvalue = SearchAll(rootObject);
-                return returnvalue;
+                return SearchAll(rootObject);
             }
             catch (Exception exception)
             {
@@ -338,10 +330,10 @@ namespace Automation.SilverlightPlugin
                 {
                     if (IsTimeOut())
                         return false;
-                    // ifNameMatch is set whenever this child is not the match, which means its
+                    // searchSubtree is set whenever this child is not the match, which means its
                     // subtree still has to be searched. The search goes depth first, in child
                     // order.
-                    bool ifNameMatch = false;
+                    bool searchSubtree = false;
                     DependencyObject child = common.GetChildAt(rootObject, childIndex);
                     AAOABObjectType objectType = _common.GetControlType(child.GetType().Name, child.GetType().FullName);
                     if (_common.IsTypeMatched(child.GetType().Name))
@@ -364,20 +356,20 @@ namespace Automation.SilverlightPlugin
                                         return true;
                                     }
                                     else
-                                        ifNameMatch = true;
+                                        searchSubtree = true;
                                 }
                                 else
-                                    ifNameMatch = true;
+                                    searchSubtree = true;
                             }
                             else
-                                ifNameMatch = true;
+                                searchSubtree = true;
                         }
                         else
-                            ifNameMatch = true;
+                            searchSubtree = true;
                     }
                     else
-                        ifNameMatch = true;
-                    if (ifNameMatch)
+                        searchSubtree = true;
+                    if (searchSubtree)
                     {
                         if (IsTimeOut())
                             return false;
@@ -404,9 +396,9 @@ namespace Automation.SilverlightPlugin
             {
                 if (IsTimeOut())
                     return false;
-                // flag is true for every child that did not match, so the whole tree is walked
-                // depth first until the first match or the timeout.
-                bool flag = false;
+                // searchSubtree is true for every child that did not match, so the whole tree is
+                // walked depth first until the first match or the timeout.
+                bool searchSubtree = false;
                 DependencyObject child = VisualTreeHelper.GetChild(rootObject, childIndex);
                 if (_common.IsTypeMatched(child.GetType().Name))
                 {
@@ -423,14 +415,14 @@ namespace Automation.SilverlightPlugin
                             return true;
                         }
                         else
-                            flag = true;
+                            searchSubtree = true;
                     }
                     else
-                        flag = true;
+                        searchSubtree = true;
                 }
                 else
-                    flag = true;
-                if (flag)
+                    searchSubtree = true;
+                if (searchSubtree)
                 {
                     if (IsTimeOut())
                         return false;
