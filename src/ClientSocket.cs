@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
@@ -29,7 +28,7 @@ namespace Automation.SilverlightPlugin
         {
             //'endPoint' : is the target back-end service
             //'socket' : is the communication channel to send/receive data
-            Random random = new System.Random();
+            Random random = new Random();
             // The name carries a random number from 0 to 998, so two clients can get the same
             // name.
             ClientName = "Client " + random.Next(0, 999);
@@ -97,7 +96,6 @@ namespace Automation.SilverlightPlugin
             {
                 if (e.SocketError != SocketError.Success || e.BytesTransferred == 0)
                     return;
-                StringReader reader = null;
                 try
                 {
                     // Each receive is decoded on its own, so a message split over two receives arrives
@@ -107,11 +105,6 @@ namespace Automation.SilverlightPlugin
                 }
                 catch (Exception)
                 { }
-                finally
-                {
-                    if (reader != null)
-                        reader.Close();
-                }
 
                 // Listen for next packet. It is always posted, even after a decoding error in the
                 // handler.

@@ -337,9 +337,7 @@ namespace Automation.SilverlightPlugin
 
         public bool SetMonth(object objectToPlay, int month)
         {
-            // This unboxes to DateTime, so a null SelectedDate throws here, and nothing in this
-            // method catches it.
-            DateTime selectedDate = (DateTime)_objSLObjectCommon.GetSelectedDate(objectToPlay);
+            DateTime selectedDate = _objSLObjectCommon.GetSelectedDate(objectToPlay);
             int monthdifference;
             // The months are shifted by the difference, which keeps the year and day. AddMonths
             // clamps the day, so day 31 moved to February becomes the last day of February.
@@ -350,7 +348,7 @@ namespace Automation.SilverlightPlugin
 
         public bool SetYear(object objectToPlay, int year)
         {
-            DateTime selectedDate = (DateTime)_objSLObjectCommon.GetSelectedDate(objectToPlay);
+            DateTime selectedDate = _objSLObjectCommon.GetSelectedDate(objectToPlay);
             int yeardifference;
             yeardifference = (year - selectedDate.Year);
             selectedDate = selectedDate.AddYears(yeardifference);
@@ -712,9 +710,6 @@ namespace Automation.SilverlightPlugin
             catch
             {
                 return false;
-            }
-            finally
-            {
             }
         }
 

@@ -381,9 +381,9 @@ namespace Automation.SilverlightPlugin
                         }
                     }
                 }
-                object  val1 = _objAASLCommon.GetPropertyValue( childObject, "IsExpanded");
+                object isExpanded = _objAASLCommon.GetPropertyValue( childObject, "IsExpanded");
                 // Only expanded nodes are descended into, so positions count visible nodes only.
-                if (Convert.ToBoolean(val1)) GetTreeViewSelectedIndexOrText(childObject, ref index, ref selectedIndex, IsIndex);
+                if (Convert.ToBoolean(isExpanded)) GetTreeViewSelectedIndexOrText(childObject, ref index, ref selectedIndex, IsIndex);
             }
 
         }

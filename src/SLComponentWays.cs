@@ -58,67 +58,66 @@ namespace Automation.SilverlightPlugin
         }
 
         /// <summary>
-        /// Row 0 is reserved for headers, so data rows are 1-based in r1, and the caller's col is
-        /// matched against c1 + 1, making both indexes 1-based. With GetCellByIndex(o, 1, 1) the
-        /// first cell of the first data row is returned.
+        /// Row 0 is reserved for headers, so data rows are 1-based in rowIndex, and the caller's col
+        /// is matched against columnIndex + 1, making both indexes 1-based. With
+        /// GetCellByIndex(o, 1, 1) the first cell of the first data row is returned.
         /// </summary>
         private string[,] GetGridElements(object objectToPlay, AAOABObjectAction actionType, int? row = null, int? col = null, string text = null)
         {
             var rows = (System.Collections.IEnumerable)_objAASLCommon.GetPropertyValue(objectToPlay, "CollectionView");
             var columns = (System.Collections.IEnumerable)_objAASLCommon.GetPropertyValue(objectToPlay, "Columns");
-            int rc = 0;
-            // The row count needs a full pass because rows is only an IEnumerable; rc + 1 leaves
-            // room for the header row.
-            int cc = Convert.ToInt32(_objAASLCommon.GetPropertyValue(columns, "Count"));
+            int rowCount = 0;
+            // The row count needs a full pass because rows is only an IEnumerable; rowCount + 1
+            // leaves room for the header row.
+            int columnCount = Convert.ToInt32(_objAASLCommon.GetPropertyValue(columns, "Count"));
 
             foreach (var rowItem in rows)
             {
-                rc += 1;
+                rowCount += 1;
             }
 
             string[,] value = null;
 
             if (actionType == AAOABObjectAction.ExtractToCSV)
-                value = new string[rc + 1, cc];
+                value = new string[rowCount + 1, columnCount];
             else
                 value = new string[1, 1];
 
-            int r1 = 0;
-            int c1 = 0;
+            int rowIndex = 0;
+            int columnIndex = 0;
 
             // heading
             if (actionType == AAOABObjectAction.ExtractToCSV)
             {
-                foreach (var col1 in columns)
+                foreach (var column in columns)
                 {
-                    var header = _objAASLCommon.GetPropertyValue(col1, "Header");
-                    string v = string.Empty;
+                    var header = _objAASLCommon.GetPropertyValue(column, "Header");
+                    string headerText = string.Empty;
                     
                     // A string header is used as is, and a missing one gives an empty text; any
                     // other header is treated as a DependencyObject and its visual descendants
                     // give the text.
                     if (header == null || header.GetType().Name.ToLower() == "string")
-                        v = Convert.ToString(header);
+                        headerText = Convert.ToString(header);
                     else
-                        v = _objSLObjectCommon.GetVisualDescendants((System.Windows.DependencyObject)header);
+                        headerText = _objSLObjectCommon.GetVisualDescendants((System.Windows.DependencyObject)header);
 
-                    value[r1, c1] = v;
-                    c1 += 1;
+                    value[rowIndex, columnIndex] = headerText;
+                    columnIndex += 1;
                 }
             }
 
             // Done for every action so row indexes stay 1-based even when no headers are written.
-            r1 += 1;
+            rowIndex += 1;
 
             // rows
             foreach (var rowItem in rows)
             {
-                c1 = 0;
+                columnIndex = 0;
 
-                foreach (var col1 in columns)
+                foreach (var column in columns)
                 {
-                    var column = col1;
-                    System.Windows.FrameworkElement ce = null;
+                    System.Windows.FrameworkElement cellElement = null;
                     string content = string.Empty;
                     
                     try
@@ -127,19 +126,19 @@ namespace Automation.SilverlightPlugin
                         // it works. A cell whose lookup or text read fails is stored as an empty
                         // string and does not stop the row.
                         System.Reflection.MethodInfo method = column.GetType().GetMethod("GetCellContent", new Type[] { typeof(object) });
-                        ce = (System.Windows.FrameworkElement)method.Invoke(column, new object[] { rowItem });
-                        content = GetCellText(ce);
+                        cellElement = (System.Windows.FrameworkElement)method.Invoke(column, new object[] { rowItem });
+                        content = GetCellText(cellElement);
                     }
                     catch (Exception)
                     { }
 
                     if (actionType == AAOABObjectAction.ExtractToCSV)
                     {
-                        value[r1, c1] = content;
+                        value[rowIndex, columnIndex] = content;
                     }
                     else
                     {
-                        if (actionType == AAOABObjectAction.GetCellByIndex && row == r1 && col == c1 + 1)
+                        if (actionType == AAOABObjectAction.GetCellByIndex && row == rowIndex && col == columnIndex + 1)
                         {
                             value[0, 0] = content;
                             return value;
@@ -148,15 +147,15 @@ namespace Automation.SilverlightPlugin
                             if (actionType == AAOABObjectAction.GetCellByText && content == text)
                             {
                                 // The row and column come back as text such as "2,3".
-                                value[0, 0] = r1 + "," + (c1 + 1);
+                                value[0, 0] = rowIndex + "," + (columnIndex + 1);
                                 return value;
                             }
                     }
 
-                    c1 += 1;
+                    columnIndex += 1;
                 }
 
-                r1 += 1;
+                rowIndex += 1;
             }
 
             return value;
