@@ -45,7 +45,7 @@ namespace Automation.SilverlightPlugin
         public string DefaultAction { get; set; }
         public string DataProvider { get; private set; }
         public Dictionary<string, object> ExtraProperties { get; set; }
-        private System.Windows.Point _rootPoint;
+        private Point _rootPoint;
         private AASLCommon _common = null;
         private DependencyObject _rootControl = null;
         public bool IsCreatePath = true;
@@ -61,7 +61,7 @@ namespace Automation.SilverlightPlugin
             _rootControl = _common.GetRootObject();
         }
 
-        public AASLObject(System.Windows.Point rootPoint)
+        public AASLObject(Point rootPoint)
             : this()
         {
             // When the parameterless constructor is used, the point stays at (0,0), so
@@ -120,10 +120,9 @@ namespace Automation.SilverlightPlugin
             try
             {
                 DependencyObject parentControl = _common.GetVisualParent(control);
-                DependencyObject controlChild = (DependencyObject)control;
                 // The index is the one-based position among visual siblings. Zero means the
                 // control was not found under its visual parent, or the lookup failed.
-                return GetIndex(controlChild, parentControl);				//Get Index of control.
+                return GetIndex((DependencyObject)control, parentControl);				//Get Index of control.
             }
             catch (Exception ex)
             {
@@ -167,9 +166,9 @@ namespace Automation.SilverlightPlugin
         {
             try
             {
-                return typeof(System.Collections.ICollection).IsAssignableFrom(o.GetType()) ||
-                       Array.Exists(o.GetType().GetInterfaces(), i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(System.Collections.Generic.ICollection<>)) ||
-                       (o.GetType().BaseType != null && o.GetType().BaseType.IsGenericType && o.GetType().BaseType.GetGenericTypeDefinition() == typeof(System.Windows.PresentationFrameworkCollection<>));
+                return typeof(ICollection).IsAssignableFrom(o.GetType()) ||
+                       Array.Exists(o.GetType().GetInterfaces(), i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(ICollection<>)) ||
+                       (o.GetType().BaseType != null && o.GetType().BaseType.IsGenericType && o.GetType().BaseType.GetGenericTypeDefinition() == typeof(PresentationFrameworkCollection<>));
             }
             catch
             {
@@ -354,7 +353,7 @@ namespace Automation.SilverlightPlugin
             {
                 AASLCommon common = new AASLCommon();
                 //--Get X,Y cordinate
-                Point pos = ((UIElement)control).TransformToVisual((UIElement)(System.Windows.Application.Current.RootVisual)).Transform(_rootPoint);
+                Point pos = ((UIElement)control).TransformToVisual(Application.Current.RootVisual).Transform(_rootPoint);
                 // Convert.ToInt32 rounds half to even, so 2.5 becomes 2 and 3.5 becomes 4.
                 Left = Convert.ToInt32(pos.X);
                 Top = Convert.ToInt32(pos.Y);
@@ -581,7 +580,7 @@ namespace Automation.SilverlightPlugin
         /// <param name="obj"></param>
         public void SetExtraProperties(object obj,string parentPropertyName)
         {
-            System.Reflection.PropertyInfo[] propertiesInfo = obj.GetType().GetProperties();
+            PropertyInfo[] propertiesInfo = obj.GetType().GetProperties();
             foreach (PropertyInfo pi in propertiesInfo)
             {
                 try
@@ -640,8 +639,7 @@ namespace Automation.SilverlightPlugin
                     // Nested names are joined with dots, for example "TextBox.Whitespace".
                     // parentPropertyName must not be null, because Trim is called on it.
                     string currentPropertyName = parentPropertyName.Trim() == string.Empty ? pi.Name : parentPropertyName + "." + pi.Name;
-                    object val = null;
-                    val = pi.GetValue(obj, null);
+                    object val = pi.GetValue(obj, null);
                     if (obj.GetType() == pi.PropertyType && obj.GetType().IsClass) continue;
                     if (val == null)
                     {

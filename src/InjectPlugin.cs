@@ -21,8 +21,8 @@ namespace Automation.SilverlightPlugin
         public static void InitializeClientSocket()
         {
             socketClient = new ClientSocket();
-            socketClient.OnConnected += new Automation.SilverlightPlugin.ClientSocket.OnConnectedHandler(socketClient_OnConnected);
-            socketClient.OnMessageReceived += new Automation.SilverlightPlugin.ClientSocket.OnMessageReceivedHandler(socketClient_OnMessageReceived);
+            socketClient.OnConnected += new ClientSocket.OnConnectedHandler(socketClient_OnConnected);
+            socketClient.OnMessageReceived += new ClientSocket.OnMessageReceivedHandler(socketClient_OnMessageReceived);
             socketClient.Connect("127.0.0.1", 4530);
         }
 
