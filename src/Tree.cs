@@ -31,16 +31,16 @@ namespace Automation.SilverlightPlugin
         /// Gets XML formatted string for master node.
         /// </summary>
         /// <returns>XML formatted string.</returns>
-        public string Create(Point paretPt)
+        public string Create(Point parentPt)
         {
-            _parentPt = paretPt;
+            _parentPt = parentPt;
             // A negative point in both axes is read as an offset to add to the plug-in's own
-            // location. The value -32768 in either axis counts as 0. For example, with a location
-            // of (10,20), the point (-100,-50) becomes (110,70).
+            // location. The value short.MinValue (-32768) in either axis counts as 0. For example,
+            // with a location of (10,20), the point (-100,-50) becomes (110,70).
             if (_parentPt.X < 0 && _parentPt.Y < 0)
             {
-                _parentPt.X = _parentPt.X == -32768 ? 0 : _parentPt.X;
-                _parentPt.Y = _parentPt.Y == -32768 ? 0 : _parentPt.Y;
+                _parentPt.X = _parentPt.X == short.MinValue ? 0 : _parentPt.X;
+                _parentPt.Y = _parentPt.Y == short.MinValue ? 0 : _parentPt.Y;
                 Point location = new AASLCommon().UpdateLocation();
                 _parentPt.X = location.X + (_parentPt.X * -1);
                 _parentPt.Y = location.Y + (_parentPt.Y * -1);
