@@ -19,7 +19,6 @@ namespace Automation.SilverlightPlugin
         #region Variables
         Socket _socket;
         DnsEndPoint _endPoint;
-        SocketAsyncEventArgs _sendEventArgs;        
         private string ClientName;
         #endregion
        
@@ -63,12 +62,6 @@ namespace Automation.SilverlightPlugin
             e.Completed += new EventHandler<SocketAsyncEventArgs>(OnSocketReceive);
 
             Socket s = (Socket)e.UserToken;
-
-            // Create SocketAsyncEventArgs context object for send 
-            _sendEventArgs = new SocketAsyncEventArgs();
-            // Send args are created only after the connect completes; Send called before then
-            // finds no send args to use.
-            _sendEventArgs.RemoteEndPoint = _endPoint;
 
             string conArgs = string.Empty;
             if (!_socket.Connected)
@@ -130,7 +123,7 @@ namespace Automation.SilverlightPlugin
                     // Each send gets its own event args, made like the connect's, so a send made
                     // while an earlier one is still pending does not find them in use.
                     SocketAsyncEventArgs sendEventArgs = new SocketAsyncEventArgs();
-                    sendEventArgs.RemoteEndPoint = _sendEventArgs.RemoteEndPoint;
+                    sendEventArgs.RemoteEndPoint = _endPoint;
                     sendEventArgs.BufferList = arrData;
 
                     // Post a send request to the socket. 
